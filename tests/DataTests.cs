@@ -1,0 +1,88 @@
+namespace Valleza.Tests
+{
+    using System;
+    using System.Collections;
+    using System.Data;
+    using System.Diagnostics;
+    using System.IO;
+    using Valleza.Data;
+    using Xunit;
+
+    /// <summary>
+    /// Valleza.Data's Odbc provider against the PostgreSQL that .ci/run starts, created from the
+    /// test configuration's connection strings as the program does.
+    /// </summary>
+    public class DataTests : IDisposable
+    {
+        private readonly DBAccess db = DBAccess.CreateDB();
+        private readonly string table = "t_" + Guid.NewGuid().ToString("N");
+        private readonly StringWriter published = new StringWriter();
+        private readonly TextWriterTraceListener listener;
+
+        public DataTests()
+        {
+            listener = new TextWriterTraceListener(published);
+            Trace.Listeners.Add(listener);
+            Assert.True(db.ExecuteNonQuery(new[] { "create table " + table + " (id int primary key, name varchar(20))", "insert into " + table + " values (1, 'one'), (2, 'two'), (3, 'three')" }));
+        }
+
+        public void Dispose()
+        {
+            db.ExecuteNonQuery("drop table " + table);
+            Trace.Listeners.Remove(listener);
+        }
+
+        [Fact]
+        public void CreateDBReadsTheConfiguredOdbcConnection()
+        {
+            Assert.IsType<Odbc>(db);
+            Assert.Equal("TestOdbc", db.Setting.Name);
+        }
+
+        [Fact]
+        public void QueriesFillATableASetAndAPage()
+        {
+            Assert.Equal(3, db.ExecuteQuery("select * from " + table).Rows.Count);
+            DataSet set = db.ExecuteQuery("select id from " + table, "select name from " + table + " where id = 2");
+            Assert.Equal(2, set.Tables.Count);
+            Assert.Equal("two", set.Tables[1].Rows[0][0]);
+            DataTable page = db.ExecuteQuery("select id from " + table + " order by id", 1, 2, "page");
+            Assert.Equal(new object[] { 2, 3 }, new[] { page.Rows[0][0], page.Rows[1][0] });
+        }
+
+        [Fact]
+        public void ParametersScalarAndNonQuery()
+        {
+            DataTable found = db.ExecuteQuery("select name from " + table + " where id = ?", new Hashtable { { "id", 3 } });
+            Assert.Equal("three", found.Rows[0][0]);
+            Assert.Equal(3L, Convert.ToInt64(db.ExecuteScalar("select count(*) from " + table)));
+            Assert.Equal(2, db.ExecuteNonQuery("update " + table + " set name = 'x' where id > 1"));
+            Assert.Equal(1, db.ExecuteNonQuery("delete from " + table + " where id = ?", new Hashtable { { "id", 1 } }));
+        }
+
+        [Fact]
+        public void BatchRollsBackWhenOneStatementFails()
+        {
+            bool done = db.ExecuteNonQuery(new[] { "insert into " + table + " values (4, 'four')", "insert into " + table + " values (1, 'duplicate')" });
+            Assert.False(done);
+            Assert.Equal(3L, Convert.ToInt64(db.ExecuteScalar("select count(*) from " + table)));
+            Assert.Contains("insert into " + table + " values (1, 'duplicate')", published.ToString());
+        }
+
+        [Fact]
+        public void BadStatementIsPublishedAndGivesNull()
+        {
+            Assert.Null(db.ExecuteQuery("select nothing from nowhere_at_all"));
+            Assert.Null(db.ExecuteQuery("select * from " + table, (Hashtable)null));
+            string log = published.ToString();
+            Assert.Contains("Execute SQL: select nothing from nowhere_at_all", log);
+        }
+
+        [Fact]
+        public void CreateDBWithoutAConnectionStringPublishesAndGivesNull()
+        {
+            Assert.Null(DBAccess.CreateDB(ProviderName.System_Data_Odbc, string.Empty));
+            Assert.Contains("strConnString", published.ToString());
+        }
+    }
+}
