@@ -25,7 +25,7 @@ namespace Valleza.CodeDOM
 			m_Imports.Add(string.Format("using {0};", strNameSpaceName));
 		}
 
-		public void Import(string[] scNameSpaceName)
+		public void Import(params string[] scNameSpaceName)
 		{
 			string strStatement = "using {0};";
 			foreach(string strNameSpaceName in scNameSpaceName)

@@ -137,6 +137,14 @@ namespace Valleza.Web
         }
 
         /// <summary>
+        /// 跨 Application 调用前，改为以匿名（应用程序）身份而非模拟的客户端身份调用
+        /// </summary>
+        public WindowsImpersonationContext Authenticode()
+        {
+            return WindowsIdentity.Impersonate(IntPtr.Zero);
+        }
+
+        /// <summary>
         /// 保存身份验证信息
         /// </summary>
         public static bool LgbSaveCookies(string strUserName, string strPassword, DateTime issueDate, DateTime expireDate, bool isPersistent, string[] Roles, object cUserOID)

@@ -272,7 +272,7 @@ namespace Valleza.Web
             sb.Append("}\n");
             sb.Append("else\n");
             sb.Append("{\n");
-            sb.Append("if(Letters.indexOf(c)>0)\n");
+            sb.Append("if(Letters.indexOf(c)>=0)\n");
             sb.Append("return false;\n");
             sb.Append("}\n");
             sb.Append("}\n");
@@ -804,7 +804,12 @@ namespace Valleza.Web
         public static string ScriptSetDisplayStyle()
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append(string.Empty);
+            sb.AppendFormat("function {0}(controlID, state)\n", Properties.Resources.F_SetDisplayStyle);
+            sb.Append("{\n");
+            sb.Append("var e = document.getElementById(controlID);\n");
+            sb.Append("if(e != null)\n");
+            sb.Append("e.style.display = state;\n");
+            sb.Append("}\n");
             return sb.ToString();
         }
 

@@ -46,7 +46,7 @@ namespace Valleza.Web.Properties {
         }
 
         /// <summary>
-        ///   查找类似 You must set the display style of the error message, such as  &lt;span&gt;&lt;/span&gt; 的本地化字符串。
+        ///   查找类似 lgb__SetDisplayStyle（显示或隐藏元素的客户端函数名）的本地化字符串。
         /// </summary>
         internal static string F_SetDisplayStyle {
             get {
@@ -55,7 +55,7 @@ namespace Valleza.Web.Properties {
         }
         
         /// <summary>
-        ///   查找类似 记得保存设置后移动滚动条位置。 的本地化字符串。
+        ///   查找类似 Valleza Web Controls {0}: this control is not licensed (demo version). 的本地化字符串。
         /// </summary>
         internal static string WarningString {
             get {

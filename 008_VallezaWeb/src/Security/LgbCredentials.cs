@@ -1,0 +1,97 @@
+using System;
+using System.Globalization;
+using System.Security.Principal;
+using System.Web.Security;
+
+namespace Valleza.Security
+{
+    /// <summary>
+    /// 用户凭据类：HttpContext.User 保存的身份，可写入表单验证票据的 UserData
+    /// </summary>
+    [Serializable]
+    public class LgbCredentials : IPrincipal
+    {
+        private GenericIdentity identity;
+        private string[] roles;
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public LgbCredentials()
+            : this(string.Empty, string.Empty, null)
+        {
+        }
+
+        /// <summary>
+        /// 构造函数，有效期取表单验证的超时时间
+        /// </summary>
+        /// <param name="userName">用户名</param>
+        /// <param name="password">密码</param>
+        /// <param name="roles">角色</param>
+        public LgbCredentials(string userName, string password, string[] roles)
+        {
+            this.identity = new GenericIdentity(userName ?? string.Empty, "Forms");
+            this.Password = password;
+            this.roles = roles ?? new string[0];
+            this.ExpiredTime = DateTime.Now.Add(FormsAuthentication.Timeout);
+        }
+
+        /// <summary>
+        /// 密码
+        /// </summary>
+        public string Password { get; private set; }
+
+        /// <summary>
+        /// 用户编号
+        /// </summary>
+        public object UserID { get; set; }
+
+        /// <summary>
+        /// 用户数据
+        /// </summary>
+        public object UserData { get; set; }
+
+        /// <summary>
+        /// 凭据过期时间
+        /// </summary>
+        public DateTime ExpiredTime { get; set; }
+
+        /// <summary>
+        /// 用户身份
+        /// </summary>
+        public IIdentity Identity
+        {
+            get { return identity; }
+        }
+
+        /// <summary>
+        /// 是否属于指定角色
+        /// </summary>
+        public bool IsInRole(string role)
+        {
+            return Array.IndexOf(roles, role) >= 0;
+        }
+
+        /// <summary>
+        /// 写入票据 UserData 的字符串：用户名、角色、用户编号、用户数据和过期时间
+        /// </summary>
+        public string Payload
+        {
+            get
+            {
+                string[] escapedRoles = Array.ConvertAll(roles, Uri.EscapeDataString);
+                return string.Join("|", Array.ConvertAll(new[] { identity.Name, string.Join(",", escapedRoles), Convert.ToString(UserID, CultureInfo.InvariantCulture), Convert.ToString(UserData, CultureInfo.InvariantCulture), ExpiredTime.Ticks.ToString(CultureInfo.InvariantCulture) }, Uri.EscapeDataString));
+            }
+
+            set
+            {
+                string[] parts = Array.ConvertAll(value.Split('|'), Uri.UnescapeDataString);
+                identity = new GenericIdentity(parts[0], "Forms");
+                roles = parts[1].Length == 0 ? new string[0] : Array.ConvertAll(parts[1].Split(','), Uri.UnescapeDataString);
+                UserID = parts[2];
+                UserData = parts[3];
+                ExpiredTime = new DateTime(long.Parse(parts[4], CultureInfo.InvariantCulture));
+            }
+        }
+    }
+}
