@@ -14,13 +14,15 @@ namespace Valleza.Tests
     /// </summary>
     public class DataTests : IDisposable
     {
-        private readonly DBAccess db = DBAccess.CreateDB();
+        private readonly DBAccess db;
         private readonly string table = "t_" + Guid.NewGuid().ToString("N");
         private readonly StringWriter published = new StringWriter();
         private readonly TextWriterTraceListener listener;
 
         public DataTests()
         {
+            ClientConfiguration.Restore();
+            db = DBAccess.CreateDB();
             listener = new TextWriterTraceListener(published);
             Trace.Listeners.Add(listener);
             Assert.True(db.ExecuteNonQuery(new[] { "create table " + table + " (id int primary key, name varchar(20))", "insert into " + table + " values (1, 'one'), (2, 'two'), (3, 'three')" }));
