@@ -165,7 +165,7 @@ namespace Fairy.Database
         /// </summary>
         private bool IsPrimaryKey( string key )
         {
-            return string.Compare( key, ConstrainType.PRIMARY_KEY.ToString().Replace( "_", " " ), true ) == 0;
+            return string.Compare( key, ConstrainType.Primary_Key.ToString().Replace( "_", " " ), true ) == 0;
         }
 
 		/// <summary>

@@ -5,6 +5,7 @@ using System.Data;
 using System.Threading;
 
 using Valleza;
+using Valleza.CodeDOM;
 using Valleza.Data;
 
 using System.Collections.Generic;
@@ -112,10 +113,10 @@ namespace Fairy.Database
 			string cmd = string.Empty;
 			switch ( dbAccess.Setting.ProviderName )
 			{
-				case ProviderName.SQLServer:
+				case ProviderName.System_Data_SqlClient:
 					cmd = "select * from information_schema.tables";
 					break;
-				case ProviderName.Oracle:
+				case ProviderName.System_Data_OracleClient:
 					cmd = "select tname as table_name from sys.tab";
 					break;
 				default:
@@ -163,7 +164,7 @@ namespace Fairy.Database
 					// Only SQL Server returns table_type; a value such as "BASE TABLE" becomes
 					// BASE_TABLE before Enum.Parse, which throws for a type the enum does not
 					// have.
-					if ( dbAccess.Setting.ProviderName == ProviderName.SQLServer ) table.TableType = (DatabaseTableType)Enum.Parse( typeof( DatabaseTableType ), row[FairyTableColumnName.Table_Type.ToString()].ToString().Replace( " ", "_" ), true );
+					if ( dbAccess.Setting.ProviderName == ProviderName.System_Data_SqlClient ) table.TableType = (DatabaseTableType)Enum.Parse( typeof( DatabaseTableType ), row[FairyTableColumnName.Table_Type.ToString()].ToString().Replace( " ", "_" ), true );
 					tables.Add( table );
 					lgbProgress.Proceed();
 				}
@@ -180,10 +181,10 @@ namespace Fairy.Database
             string cmd = string.Empty;
             switch ( dbAccess.Setting.ProviderName )
             {
-                case ProviderName.SQLServer:
+                case ProviderName.System_Data_SqlClient:
                     cmd = "select col.table_name, col.column_name, rtrim(upper(col.is_nullable)) as is_nullable, col.data_type, tbpk.constraint_type, col.character_maximum_length from information_schema.columns col left join information_schema.constraint_column_usage colpk on col.table_name = colpk.table_name and col.column_name = colpk.column_name and col.table_catalog = colpk.table_catalog and col.table_schema=colpk.table_schema left join information_schema.table_constraints tbpk on colpk.table_name = tbpk.table_name and colpk.constraint_catalog = tbpk.constraint_catalog and colpk.constraint_schema = tbpk.constraint_schema and colpk.constraint_name = tbpk.constraint_name and colpk.table_catalog = tbpk.table_catalog and tbpk.table_schema=colpk.table_schema where col.table_name = '{0}' order by col.ordinal_position";
                     break;
-                case ProviderName.Oracle:
+                case ProviderName.System_Data_OracleClient:
                     cmd = "select tname as table_name, cname as column_name, decode(nulls, 'NULL', 'YES', 'NOT NULL', 'NO') as is_nullable, coltype as data_type, '' as constraint_type, width as character_maximum_length from sys.col where tname = '{0}'";
                     break;
                 default:
@@ -275,6 +276,18 @@ namespace Fairy.Database
 		{
 			Table_Name,
 			Table_Type
+		}
+
+		/// <summary>
+		/// FairyColumn datatable field name
+		/// </summary>
+		private enum FairyColumnColumnName
+		{
+			Column_Name,
+			Constraint_Type,
+			Data_Type,
+			Is_Nullable,
+			Character_Maximum_Length
 		}
 	}
 }

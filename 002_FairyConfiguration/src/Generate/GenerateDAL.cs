@@ -20,7 +20,7 @@ namespace Fairy.Configuration.Generate
             CodeNameSpace ns = new CodeNameSpace(NameSpace);
             ns.Import("System.Data", "System", "System.Text", "System.Collections.Generic");
             //类型
-            CodeType ct = new CodeType(ClassName);
+            Valleza.CodeDOM.CodeType ct = new Valleza.CodeDOM.CodeType(ClassName);
             //字段
             CodeMemberField cmf = new CodeMemberField();
             cmf.Add(fieldInfos);
