@@ -36,7 +36,7 @@ namespace Valleza.Tests
             Assert.False(LgbUrlPath.IsAbsolutePhysicalPath("\\"));
             Assert.True(LgbUrlPath.IsRelativePhysicalPath("../x"));
             Assert.False(LgbUrlPath.IsRelativePhysicalPath("x/y"));
-            Assert.True(LgbUrlPath.IsAppRelativePath("~/a.aspx"));
+            Assert.True(LgbUrlPath.IsAppRelativePath("~" + System.IO.Path.AltDirectorySeparatorChar + "a.aspx"));
             Assert.False(LgbUrlPath.IsAppRelativePath("~"));
             Assert.True(LgbUrlPath.IsRooted("/a"));
             Assert.False(LgbUrlPath.IsRooted("a"));
