@@ -34,6 +34,9 @@ namespace GenerateCodeTools
         void InitializeToolStrip()
         {
             toolStripCancel.Visible = false;
+            // Mono lays a tool strip text box out at its text's width; the cap keeps it at 300 and
+            // inside the strip once the connection string below is filled in.
+            toolStripConnectStringTextBox.TextBox.MaximumSize = new Size(300, 0);
             // ConnectionStrings[1] is used because index 0 is normally the machine-level default
             // entry; the saved setting below overrides it when present.
             toolStripConnectStringTextBox.Text = ConfigurationManager.ConnectionStrings[1].ConnectionString;
@@ -396,7 +399,12 @@ namespace GenerateCodeTools
 
         void menuItemGenerateDAL_Click(object sender, EventArgs e)
         {
-            GenerateCode();
+            toolStripGenerateDAL_Click(toolStripGenerateDAL, e);
+        }
+
+        void menuItemGenerateBAL_Click(object sender, EventArgs e)
+        {
+            toolStripGenerateBAL_Click(toolStripGenerateBAL, e);
         }
 
         #endregion

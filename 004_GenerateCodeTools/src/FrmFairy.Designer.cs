@@ -467,6 +467,7 @@ namespace GenerateCodeTools
             resources.ApplyResources(this.menuItemGenerateDAL, "menuItemGenerateDAL");
             this.menuItemGenerateDAL.Name = "menuItemGenerateDAL";
             this.menuItemGenerateDAL.Click += new System.EventHandler(this.menuItemGenerateDAL_Click);
+            this.menuItemGenerateBAL.Click += new System.EventHandler(this.menuItemGenerateBAL_Click);
             // 
             // menuItemGenerateBAL
             // 

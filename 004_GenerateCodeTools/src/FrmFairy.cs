@@ -5,6 +5,7 @@ using Fairy.Database;
 using Fairy.LogManagement;
 using Valleza;
 using Valleza.CodeDOM;
+using Valleza.CodeDOM.Html;
 using Valleza.Data;
 using Valleza.Forms;
 using System;
@@ -82,16 +83,16 @@ namespace GenerateCodeTools
          /// </summary>
         void GenerateCode()
         {
-            CodeType codeType;
+            Fairy.Configuration.Generate.CodeType codeType;
             // The split button's current text is the only record of the chosen mode; any other
             // text, such as the HTML edit item, makes this method do nothing.
             if (toolStripGenerate.Text == toolStripGenerateBAL.Text)
             {
-                codeType = CodeType.BALTierCode;
+                codeType = Fairy.Configuration.Generate.CodeType.BLL;
             }
             else if (toolStripGenerate.Text == toolStripGenerateDAL.Text)
             {
-                codeType = CodeType.DALTierCode;
+                codeType = Fairy.Configuration.Generate.CodeType.DAL;
             }
             else
                 return;
@@ -158,9 +159,18 @@ namespace GenerateCodeTools
         /// </summary>
         void GenerateHtmlEditCode()
         {
-            // The editor is emptied and the tab retitled with an .aspx name, but nothing is
-            // generated or saved here.
-            string code = string.Empty;
+            // The edit page of the selected table: a form holding a table of its columns,
+            // MaxColumnsCount cells a row.
+            HtmlCodeTable table = new HtmlCodeTable();
+            table.Columns = FairyContext.Current.CodeOption.MaxColumnsCount;
+            table.Add(fairyTable.GetFieldInfos().ToArray());
+            HtmlCodeBody body = new HtmlCodeBody();
+            body.Form = new HtmlCodeForm();
+            body.Form.Add(table.ToString());
+            HtmlCodePage page = new HtmlCodePage(Path.GetFileNameWithoutExtension(FairyContext.Current.CodeOption.GenerateFileName), FairyContext.Current.CodeOption.NameSpace);
+            page.Header = new HtmlCodeHeader(FairyContext.Current.CodeOption.ClassName);
+            page.Body = body;
+            string code = page.ToString();
             lgbTextBox.Text = code;
             tabPageCode.Text = string.Format(Resource.tabCodeTitle, Path.ChangeExtension(FairyContext.Current.CodeOption.GenerateFileName, ".aspx"));
             string strFileName = string.Format(@"{0}\{1}", FairyContext.Current.CodeOption.GenerateFileDirectory, FairyContext.Current.CodeOption.GenerateFileName).Replace(@"\\", @"\");
