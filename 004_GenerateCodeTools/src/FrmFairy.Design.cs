@@ -588,6 +588,9 @@ namespace GenerateCodeTools
             if (toolStripComboTable.SelectedItem == null) return;
             toolStripProgressBar.Visible = true;
             string strTableName = toolStripComboTable.SelectedItem.ToString();
+            // The table shown before gets a grid of its own again, so code generated for it later
+            // (batch) reads its own columns, not those the shared grid shows next.
+            if (fairyTable != null && fairyTable.Grid == columnInfoGrid) fairyTable.Grid = new ColumnInfoGrid();
             // Table names are matched case-insensitively against the loaded collection.
             fairyTable = tables.Find(t => string.Compare(t.TableName, strTableName, true) == 0);
             fairyTable.Grid = columnInfoGrid;
