@@ -6,6 +6,10 @@ namespace System.Runtime.CompilerServices
     }
 }
 
+// Windows Forms under Mono draws text through libgdiplus and fontconfig, which crash when two test
+// threads measure fonts at once, so the test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Valleza.Tests
 {
     using System.Configuration;
