@@ -1,3 +1,7 @@
+// Windows Forms under Mono draws text through libgdiplus and fontconfig, which crash when two test
+// threads measure fonts at once, so the test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace System.Runtime.CompilerServices
 {
     [AttributeUsage(AttributeTargets.Method, Inherited = false)]
@@ -5,10 +9,6 @@ namespace System.Runtime.CompilerServices
     {
     }
 }
-
-// Windows Forms under Mono draws text through libgdiplus and fontconfig, which crash when two test
-// threads measure fonts at once, so the test classes run one after another.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Valleza.Tests
 {

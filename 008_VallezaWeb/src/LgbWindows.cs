@@ -48,13 +48,14 @@ namespace Valleza.Web
         {
             // Any domain prefix is stripped from the alias, while the domain is taken from the
             // original input before stripping.
+            string strUserDomain = GetUserDomain(strUserAlias);
             strUserAlias = GetCurrentUserAlias(strUserAlias);
             HttpCookie cookie = new HttpCookie(SimulateCookieName);
             cookie.Values.Add("Simulate", bool.TrueString);
             // Each value is wrapped in a forms ticket naming the real logged-in user, so the
             // cookie is bound to that user.
             cookie.Values.Add("Alias", ProtectSimulationValue(strUserAlias));
-            cookie.Values.Add("Domain", ProtectSimulationValue(GetUserDomain(strUserAlias)));
+            cookie.Values.Add("Domain", ProtectSimulationValue(strUserDomain));
             HttpContext.Current.Response.Cookies.Add(cookie);
         }
 

@@ -19,7 +19,9 @@ namespace Valleza.Web.UI.WebControls
     [ControlValueProperty("Text")]
     [ValidationProperty("Text")]
     [DataBindingHandler(typeof(TextDataBindingHandler))]
-    [Designer(typeof(PreviewControlDesigner))]
+    // Named rather than typed: Mono's System.Design has no PreviewControlDesigner, and a typed
+    // reference fails every attribute lookup on the control at run time.
+    [Designer("System.Web.UI.Design.WebControls.PreviewControlDesigner, System.Design, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
     [DefaultEvent("TextChanged")]
     [SupportsEventValidation]
     [ControlBuilder(typeof(TextBoxControlBuilder))]

@@ -1,0 +1,142 @@
+namespace Valleza.Tests
+{
+    using System.Diagnostics;
+    using System.IO;
+    using System.Linq;
+    using System.Text.RegularExpressions;
+    using Xunit;
+
+    /// <summary>
+    /// Valleza.Web's page jobs through the example host over the example site, with the directory
+    /// stand-in and the second local server that .ci/run starts.
+    /// </summary>
+    public class SiteTests
+    {
+        private static readonly string Root = FindRoot();
+
+        private static string FindRoot()
+        {
+            string directory = System.AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(directory, "Valleza.slnx"))) directory = Path.GetDirectoryName(directory);
+            return directory;
+        }
+
+        /// <summary>Runs the host on the given requests and returns what it printed.</summary>
+        private static string Serve(params string[] requests)
+        {
+            string site = Path.Combine(Root, "examples", "WebSite");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(site, "bin", "WebHost.exe") + "\" \"" + site + "\" " + string.Join(" ", requests.Select(r => "\"" + r + "\"")))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            };
+            using (Process host = Process.Start(start))
+            {
+                string output = host.StandardOutput.ReadToEnd();
+                host.WaitForExit();
+                return output;
+            }
+        }
+
+        private static string Body(string output, int response)
+        {
+            return Regex.Split(output, @"(?m)^(?=HTTP \d{3} )")[response + 1];
+        }
+
+        [Fact]
+        public void SignInCookieRestoresTheUserUntilSignOut()
+        {
+            string output = Serve("SignIn.aspx?user=ann", "Who.aspx", "SignOut.aspx", "Who.aspx");
+            Assert.Contains("signed in: True as ann", Body(output, 0));
+            Assert.Contains("user: ann; in Users: True; id: 7; data: profile", Body(output, 1));
+            Assert.Contains(".VALLEZA=; path=/; expires=", Body(output, 2));
+            Assert.Contains("anonymous", Body(output, 3));
+        }
+
+        [Fact]
+        public void OnlineUsersAreTrackedAndSignOutDropsThem()
+        {
+            string output = Serve("SignIn.aspx?user=ann", "Online.aspx", "SignOut.aspx", "Online.aspx");
+            Assert.Contains("online: ann from 127.0.0.1", Body(output, 1));
+            Assert.DoesNotContain("online: ann", Body(output, 3));
+        }
+
+        [Fact]
+        public void PageErrorIsPublished()
+        {
+            string output = Serve("Throw.aspx");
+            Assert.Contains("HTTP 500", output);
+            Assert.Matches("Error: 0 : System.Web.HttpUnhandledException[^\n]*---> System.InvalidOperationException: example failure for ExceptionCatchModule", output);
+        }
+
+        [Fact]
+        public void FileIsSentWholeAndFromARange()
+        {
+            string output = Serve("Download.aspx", "--range", "bytes=10-", "Download.aspx?resume=1");
+            string whole = Body(output, 0), part = Body(output, 1);
+            Assert.Contains("Content-Disposition: attachment; filename=sample.txt", whole);
+            Assert.Contains("\n\nValleza sample file: 0123456789", whole);
+            Assert.StartsWith("HTTP 206", part);
+            Assert.Contains("Content-Range: bytes 10-57/58", part);
+            Assert.Contains("\n\nmple file: 0123456789", part);
+        }
+
+        [Fact]
+        public void RemoteFileIsSavedAndReadButALocalOneIsRefused()
+        {
+            string output = Serve("Fetch.aspx", "Fetch.aspx?url=http://127.0.0.1:8081/remote.txt");
+            Assert.Contains("saved: True\nfile: remote interface data\nread: remote interface data", Body(output, 0));
+            Assert.Contains("saved: False", Body(output, 1));
+        }
+
+        [Fact]
+        public void GridIsPagedAndSorted()
+        {
+            string page = Body(Serve("Grid.aspx?page=2&sort=Name"), 0);
+            Assert.Contains("Current Page:2/ Total Pages:3", page);
+            Assert.Equal(new[] { "delta", "echo", "foxtrot" }, Regex.Matches(page, @"<td>\d+</td><td>(\w+)</td>").Cast<Match>().Select(m => m.Groups[1].Value));
+            Assert.Contains("function ValidateNumeric(", page);
+        }
+
+        [Fact]
+        public void EachClientScriptIsRegisteredInThePage()
+        {
+            string page = Body(Serve("Scripts.aspx"), 0);
+            foreach (string name in new[] { "function lgb__HideWait()", "<script>lgb__HideWait();</script>", "function lgb__lgbCheckLength(", "function lgb__lgbConfirmCheckLength(", "if(Letters.indexOf(c)>=0)", "function ValidateNumeric(", "function lgb__DropDownKeyPress(", "function lgb__ShowCalendar(", "id=\"lgb__CalendarDiv\"", "function lgb__AddUpload()", "id=\"lgb__UploadList\"", "function lgb__SetDisplayStyle(controlID, state)", "lgb__SetDisplayStyle(&#39;panel&#39;, &#39;none&#39;)", "enctype=\"multipart/form-data\"", "alert(\"Scripts registered.\")" })
+            {
+                Assert.Contains(name, page);
+            }
+            Assert.Contains("return lgb__lgbConfirmCheckLength(&#39;txtName&#39;, &#39;5&#39;, &#39;At most 5 characters.&#39;, &#39;True&#39;);", page);
+        }
+
+        [Fact]
+        public void WindowsUserHelpersAndSimulation()
+        {
+            string output = Serve("SignIn.aspx?user=CORP%5Cann", "Windows.aspx", "Windows.aspx?simulate=CORP%5Cbob", "Windows.aspx", "Windows.aspx?undo=1", "Windows.aspx");
+            Assert.Contains("simulation: False", Body(output, 1));
+            Assert.Contains("alias: ann; domain: CORP; e-mail: ann@corp.test", Body(output, 1));
+            Assert.Contains("from: noreply@corp.test; webmaster: webmaster@corp.test; smtp: smtp.corp.test; administrator: True; denied: ~/Denied.aspx", Body(output, 1));
+            Assert.Contains("simulation: True bob CORP", Body(output, 3));
+            Assert.Contains("alias: bob; domain: CORP; e-mail: bob@corp.test", Body(output, 3));
+            Assert.Contains("administrator: False", Body(output, 3));
+            Assert.Contains("simulation: False", Body(output, 5));
+        }
+
+        [Fact]
+        public void DisplayNameComesFromTheDirectory()
+        {
+            string output = Serve("SignIn.aspx?user=ann", "Windows.aspx?alias=CORP%5Cann", "Windows.aspx?alias=nobody");
+            Assert.Contains("display name: Ann Example", Body(output, 1));
+            Assert.Contains("display name: nobody", Body(output, 2));
+        }
+
+        [Fact]
+        public void UnlicensedControlsShowTheDemoWarning()
+        {
+            string page = Body(Serve("Controls.aspx"), 0);
+            Assert.Equal(3, Regex.Matches(page, "this control is not licensed \\(demo version\\)").Count);
+            Assert.Contains("id=\"LgbCalendar1\"", page);
+            Assert.DoesNotContain("WebResource.axd", page);
+        }
+    }
+}
