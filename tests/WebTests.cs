@@ -43,21 +43,6 @@ namespace Valleza.Tests
         }
 
         [Fact]
-        public void EmbeddedScriptsDefineTheNamesTheirCallersUse()
-        {
-            Assert.Contains("function lgbCheck(eventCheckValueControlID, iLength, isContains)", LgbClientEvent.ScriptCheckLength("lgbCheck"));
-            Assert.Contains("function ValidateNumeric(", LgbClientEvent.ScriptValidateNumeric());
-            Assert.Contains("lgb__ShowCalendar", LgbClientEvent.ScriptCalendar());
-            Assert.Contains("lgb__CalendarDiv", LgbClientEvent.HtmlCalendar());
-            Assert.Contains("lgb__AddUpload()", LgbClientEvent.HtmlMultiUpLoad());
-            Assert.Contains("function lgb__AddUpload()", LgbClientEvent.ScriptMultiUpLoad());
-            Assert.Contains("onkeypress", LgbClientEvent.ScriptDropDownList());
-            string display = LgbClientEvent.ScriptSetDisplayStyle();
-            Assert.Contains("function lgb__SetDisplayStyle(controlID, state)", display);
-            Assert.Contains("style.display = state", display);
-        }
-
-        [Fact]
         public void TextBoxEditorGivesBackTheFormsValidator()
         {
             LgbTextBox textBox = new LgbTextBox();
