@@ -62,6 +62,76 @@ namespace Valleza.Tests
         }
 
         [Fact]
+        public void OptionGridResetsAValueToItsDefaultAndHidesTheDescription()
+        {
+            IGenerateOption option = FairyContext.Current.CodeOption;
+            string nameSpace = option.NameSpace;
+            const System.Reflection.BindingFlags Members = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            try
+            {
+                option.NameSpace = "Shop";
+                using (Form form = new Form())
+                using (FairyPropertyGrid options = new FairyPropertyGrid())
+                {
+                    form.Controls.Add(options);
+                    form.Show();
+                    PropertyGrid grid = (PropertyGrid)typeof(FairyPropertyGrid).GetField("propertyGridOption", Members).GetValue(options);
+                    GridItem root = grid.SelectedGridItem;
+                    while (root.Parent != null) root = root.Parent;
+                    foreach (GridItem category in root.GridItems)
+                        foreach (GridItem item in category.GridItems)
+                            if (item.Label == "NameSpace") grid.SelectedGridItem = item;
+                    typeof(FairyPropertyGrid).GetMethod("contextMenuStripProperty_Opening", Members).Invoke(options, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+                    ToolStripMenuItem reset = (ToolStripMenuItem)typeof(FairyPropertyGrid).GetField("menuItemReset", Members).GetValue(options);
+                    Assert.True(reset.Enabled);
+                    reset.PerformClick();
+                    Assert.Equal(string.Empty, option.NameSpace);
+                    ((ToolStripMenuItem)typeof(FairyPropertyGrid).GetField("menuItemDescription", Members).GetValue(options)).PerformClick();
+                    Assert.False(grid.HelpVisible);
+                }
+            }
+            finally
+            {
+                option.NameSpace = nameSpace;
+            }
+        }
+
+        [Fact]
+        public void OptionDialogStoresItsChoicesAndResetRestoresDefaults()
+        {
+            try
+            {
+                using (Form options = (Form)FairyContext.Current.CreateOptionUI())
+                {
+                    bool languageChanged = false;
+                    ((IFairyOptionFrom)options).UILanguageChanged += (sender, e) => languageChanged = true;
+                    options.Show();
+                    Control environment = options.Controls["panEnvironment"];
+                    ((CheckBox)environment.Controls["groupBox"].Controls["chkPartial"]).Checked = false;
+                    ((RadioButton)environment.Controls["groupBox"].Controls["rdbOver"]).Checked = true;
+                    ((RadioButton)options.Controls["panEncode"].Controls["grpEncode"].Controls["rdbUTF8"]).Checked = true;
+                    ComboBox language = (ComboBox)options.Controls["panLanguage"].Controls["grpLanguage"].Controls["cboLanguage"];
+                    language.SelectedValue = System.Threading.Thread.CurrentThread.CurrentUICulture.Name == "zh-CN" ? "en-US" : "zh-CN";
+                    ((Button)options.Controls["btnOk"]).PerformClick();
+                    Assert.False(FairyContext.Current.ShowPartial);
+                    Assert.True(FairyContext.Current.OverSaveFile);
+                    Assert.Equal(System.Text.Encoding.UTF8, FairyContext.Current.Encoding);
+                    Assert.Equal(language.SelectedValue, FairyContext.Current.UILanguage);
+                    Assert.True(languageChanged);
+                    options.Show();
+                    ((Button)options.Controls["btnReset"]).PerformClick();
+                    Assert.True(FairyContext.Current.ShowPartial);
+                    Assert.False(FairyContext.Current.OverSaveFile);
+                    Assert.Equal(FairyContext.CodeEncode.GB2312, FairyContext.Current.Encode);
+                }
+            }
+            finally
+            {
+                FairyContext.Current.Reset();
+            }
+        }
+
+        [Fact]
         public void OptionDialogShowsEachPageFromItsTree()
         {
             using (Form options = (Form)FairyContext.Current.CreateOptionUI())
