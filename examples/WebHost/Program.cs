@@ -95,7 +95,8 @@ namespace WebHost
                 string pairText = header.Value.Split(';')[0];
                 int equals = pairText.IndexOf('=');
                 string name = pairText.Substring(0, equals), value = pairText.Substring(equals + 1);
-                if (value.Length == 0 || header.Value.IndexOf("expires=Sat, 01-Jan-2000", StringComparison.OrdinalIgnoreCase) >= 0 || header.Value.IndexOf("1999", StringComparison.Ordinal) >= 0) jar.Remove(name);
+                // A cleared cookie (sign-out, undo) comes back with an empty value.
+                if (value.Length == 0) jar.Remove(name);
                 else jar[name] = value;
             }
 

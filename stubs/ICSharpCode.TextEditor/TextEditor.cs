@@ -38,12 +38,6 @@ namespace ICSharpCode.TextEditor
         public TextAreaControl ActiveTextAreaControl { get; private set; }
         public Encoding Encoding { get; set; }
 
-        public override System.Drawing.Font Font
-        {
-            get { return base.Font; }
-            set { base.Font = value; ActiveTextAreaControl.TextArea.Font = value; }
-        }
-
         /// <summary>Setting the text starts a new document with an empty history.</summary>
         public override string Text
         {

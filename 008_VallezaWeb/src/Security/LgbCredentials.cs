@@ -26,20 +26,14 @@ namespace Valleza.Security
         /// 构造函数，有效期取表单验证的超时时间
         /// </summary>
         /// <param name="userName">用户名</param>
-        /// <param name="password">密码</param>
+        /// <param name="password">密码（不写入凭据和票据）</param>
         /// <param name="roles">角色</param>
         public LgbCredentials(string userName, string password, string[] roles)
         {
             this.identity = new GenericIdentity(userName ?? string.Empty, "Forms");
-            this.Password = password;
             this.roles = roles ?? new string[0];
             this.ExpiredTime = DateTime.Now.Add(FormsAuthentication.Timeout);
         }
-
-        /// <summary>
-        /// 密码
-        /// </summary>
-        public string Password { get; private set; }
 
         /// <summary>
         /// 用户编号
