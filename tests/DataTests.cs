@@ -2,6 +2,7 @@ namespace Valleza.Tests
 {
     using System;
     using System.Collections;
+    using System.Configuration;
     using System.Data;
     using System.Diagnostics;
     using System.IO;
@@ -85,6 +86,45 @@ namespace Valleza.Tests
         {
             Assert.Null(DBAccess.CreateDB(ProviderName.System_Data_Odbc, string.Empty));
             Assert.Contains("strConnString", published.ToString());
+        }
+    }
+
+    /// <summary>
+    /// Valleza.Data's SqlServer provider over the SQL Server stand-in on the test database:
+    /// parameters and transactions reach PostgreSQL.
+    /// </summary>
+    public class SqlServerDataTests : IDisposable
+    {
+        private readonly DBAccess db;
+        private readonly string table = "t_" + Guid.NewGuid().ToString("N");
+
+        public SqlServerDataTests()
+        {
+            ClientConfiguration.Restore();
+            db = DBAccess.CreateDB(ConfigurationManager.ConnectionStrings["TestSqlServer"]);
+            db.ExecuteNonQuery("create table " + table + " (id int primary key, name varchar(20), price numeric(8, 2), rate float, made timestamp, paid boolean, note varchar(20))");
+        }
+
+        public void Dispose()
+        {
+            db.ExecuteNonQuery("drop table " + table);
+        }
+
+        [Fact]
+        public void ParametersOfEachTypeReachTheStatement()
+        {
+            DateTime made = new DateTime(2026, 12, 13, 10, 30, 0);
+            Hashtable values = new Hashtable { { "id", 7 }, { "name", "seven" }, { "price", 12.5m }, { "rate", 0.25 }, { "made", made }, { "paid", true }, { "note", DBNull.Value } };
+            Assert.Equal(1, db.ExecuteNonQuery("insert into " + table + " values (@id, @name, @price, @rate, @made, @paid, @note)", values));
+            DataTable found = db.ExecuteQuery("select name, price from " + table + " where id = @id and name = @name and price = @price and rate = @rate and made = @made and paid = @paid and note is null", values);
+            Assert.Equal(new object[] { "seven", "12.50" }, found.Rows[0].ItemArray);
+        }
+
+        [Fact]
+        public void FailedBatchIsRolledBack()
+        {
+            Assert.False(db.ExecuteNonQuery(new[] { "insert into " + table + " (id) values (1)", "insert into missing_table values (1)" }));
+            Assert.Equal("0", db.ExecuteScalar("select count(*) from " + table));
         }
     }
 }
