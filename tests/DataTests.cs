@@ -36,10 +36,13 @@ namespace Valleza.Tests
         }
 
         [Fact]
-        public void CreateDBReadsTheConfiguredOdbcConnection()
+        public void CreateDBReadsTheConfiguredProvider()
         {
             Assert.IsType<Odbc>(db);
             Assert.Equal("TestOdbc", db.Setting.Name);
+            // The standard name chooses the OLE DB provider, whose connection Mono does not implement: that is published.
+            Assert.Null(Record.Exception(() => DBAccess.CreateDB(new ConnectionStringSettings("OleDb", "Provider=SQLOLEDB", "System.Data.OleDb"))));
+            Assert.Contains("at System.Data.OleDb.OleDbConnection..ctor", published.ToString());
         }
 
         [Fact]
@@ -70,6 +73,7 @@ namespace Valleza.Tests
             Assert.False(done);
             Assert.Equal(3L, Convert.ToInt64(db.ExecuteScalar("select count(*) from " + table)));
             Assert.Contains("insert into " + table + " values (1, 'duplicate')", published.ToString());
+            Assert.False(db.ExecuteNonQuery(new[] { "insert into missing_table values (1)" }));
         }
 
         [Fact]

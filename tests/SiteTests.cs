@@ -1,9 +1,13 @@
 namespace Valleza.Tests
 {
+    using System;
     using System.Diagnostics;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
+    using System.Net;
     using System.Text.RegularExpressions;
+    using Jint;
     using Xunit;
 
     /// <summary>
@@ -21,10 +25,14 @@ namespace Valleza.Tests
             return directory;
         }
 
-        /// <summary>Runs the host on the given requests and returns what it printed.</summary>
+        /// <summary>Runs the host on the given requests to the example site and returns what it printed.</summary>
         private static string Serve(params string[] requests)
         {
-            string site = Path.Combine(Root, "examples", "WebSite");
+            return ServeSite(Path.Combine(Root, "examples", "WebSite"), requests);
+        }
+
+        private static string ServeSite(string site, params string[] requests)
+        {
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(site, "bin", "WebHost.exe") + "\" \"" + site + "\" " + string.Join(" ", requests.Select(r => "\"" + r + "\"")))
             {
                 UseShellExecute = false,
@@ -51,6 +59,13 @@ namespace Valleza.Tests
             Assert.Contains("user: ann; in Users: True; id: 7; data: profile", Body(output, 1));
             Assert.Contains(".VALLEZA=; path=/; expires=", Body(output, 2));
             Assert.Contains("anonymous", Body(output, 3));
+        }
+
+        [Fact]
+        public void PersistentSignInLastsItsDays()
+        {
+            string who = Body(Serve("SignIn.aspx?user=ann&days=30", "Who.aspx"), 1);
+            Assert.True(DateTime.Parse(Regex.Match(who, "expires: (\\S+)").Groups[1].Value, CultureInfo.InvariantCulture) > DateTime.Now.AddDays(29));
         }
 
         [Fact]
@@ -96,6 +111,7 @@ namespace Valleza.Tests
             Assert.Contains("Current Page:2/ Total Pages:3", page);
             Assert.Equal(new[] { "delta", "echo", "foxtrot" }, Regex.Matches(page, @"<td>\d+</td><td>(\w+)</td>").Cast<Match>().Select(m => m.Groups[1].Value));
             Assert.Contains("function ValidateNumeric(", page);
+            Assert.Contains("Current Page:1/ Total Pages:3", Body(Serve("Grid.aspx?page=-2"), 0));
         }
 
         [Fact]
@@ -107,6 +123,58 @@ namespace Valleza.Tests
                 Assert.Contains(name, page);
             }
             Assert.Contains("return lgb__lgbConfirmCheckLength(&#39;txtName&#39;, &#39;5&#39;, &#39;At most 5 characters.&#39;, &#39;True&#39;);", page);
+            Assert.Contains("<script>lgb__HideWait();</script>", Body(Serve("Scripts.aspx?__EVENTTARGET="), 0));
+        }
+
+        [Fact]
+        public void SpecialCharacterCheckRefusesOnlyItsCharacters()
+        {
+            string page = Body(Serve("Scripts.aspx"), 0);
+            string script = Regex.Match(page, "<script language=\"javascript\">((?:(?!</script>).)*function isInSpecialCharCollect(?:(?!</script>).)*)</script>", RegexOptions.Singleline).Groups[1].Value;
+            string onClick = WebUtility.HtmlDecode(Regex.Match(page, "name=\"btnSpecial\"[^>]*onclick=\"([^\"]*)\"").Groups[1].Value);
+            string alerted = null;
+            Engine browser = new Engine().SetValue("alert", new Action<string>(message => alerted = message));
+            browser.Execute("var text; var document = { getElementById: function (id) { return id == 'txtName' ? { value: text } : null; } };").Execute(script);
+            Func<string, bool> click = text => browser.SetValue("text", text).Evaluate("(function () { " + onClick + " })()").AsBoolean();
+            Assert.True(click("ann"));
+            Assert.Null(alerted);
+            Assert.False(click("<b>"));
+            Assert.Equal("No < > & or ' please.", alerted);
+        }
+
+        [Fact]
+        public void MenusOfTwoFilesAreCachedApart()
+        {
+            // A site of its own: two menu files, and a page that renders two LgbMenus from behind the licence check.
+            string site = Path.Combine(Path.GetTempPath(), "menus_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(site, "bin"));
+            foreach (string file in Directory.GetFiles(Path.Combine(Root, "examples", "WebSite", "bin"))) File.Copy(file, Path.Combine(site, "bin", Path.GetFileName(file)));
+            foreach (string name in new[] { "Alpha", "Bravo" }) File.WriteAllText(Path.Combine(site, name + ".xml"), "<?xml version=\"1.0\"?><Menus><Item ID=\"" + name + "\" Text=\"" + name + "\" NavigateUrl=\"#\" Width=\"80\" /></Menus>");
+            File.WriteAllText(Path.Combine(site, "Menus.aspx"), @"<%@ Page Language=""C#"" %>
+<script runat=""server"">
+    void Page_Load(object sender, EventArgs e)
+    {
+        foreach (string name in new[] { ""Alpha"", ""Bravo"" })
+        {
+            Valleza.Web.UI.WebControls.LgbMenus menus = new Valleza.Web.UI.WebControls.LgbMenus();
+            menus.DataFile.MenusXmlFile = ""~/"" + name + "".xml"";
+            Controls.Add(menus);
+            System.IO.StringWriter html = new System.IO.StringWriter();
+            menus.GetType().GetMethod(""RenderMenus"", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(menus, new object[] { new HtmlTextWriter(html) });
+            Response.Write(html);
+        }
+    }
+</script>");
+            try
+            {
+                string page = Body(ServeSite(site, "Menus.aspx"), 0);
+                Assert.Contains(">Alpha</a>", page);
+                Assert.Contains(">Bravo</a>", page);
+            }
+            finally
+            {
+                Directory.Delete(site, true);
+            }
         }
 
         [Fact]

@@ -465,15 +465,6 @@ namespace Valleza.Data {
                 return !isSuccess;
             }
 
-            // A single statement runs through the plain ExecuteNonQuery with no transaction. That
-            // call reports its own errors, so this branch returns true even when the statement
-            // fails.
-            if (sqlStrings.Length == 1)
-            {
-                ExecuteNonQuery(sqlStrings[0].Trim());
-                return true;
-            }
-
             IDbCommand dbCmd = dbConn.CreateCommand();
             // All statements share one command and one transaction. An exception from any of them
             // rolls back every statement executed before it.
@@ -554,11 +545,10 @@ namespace Valleza.Data {
         /// <returns>Valleza.Data.DBAccess 类的数据库实例对象</returns>
         public static DBAccess CreateDB(ConnectionStringSettings connectStringSetting) {
             // The provider name is mapped to an enum member by turning dots into underscores, so
-            // "System.Data.SqlClient" parses as System_Data_SqlClient. The match is
-            // case-sensitive, so "System.Data.OleDb" does not parse because the member is spelled
-            // System_Data_OleDB. An unknown name throws ArgumentException here, outside any
-            // handler.
-            ProviderName providerName = (ProviderName)Enum.Parse(typeof(ProviderName), connectStringSetting.ProviderName.Replace(".", "_"));
+            // "System.Data.SqlClient" parses as System_Data_SqlClient. The match ignores case, so
+            // "System.Data.OleDb" parses as System_Data_OleDB. An unknown name throws
+            // ArgumentException here, outside any handler.
+            ProviderName providerName = (ProviderName)Enum.Parse(typeof(ProviderName), connectStringSetting.ProviderName.Replace(".", "_"), true);
             return CreateDB(connectStringSetting.Name, providerName, connectStringSetting.ConnectionString);
         }
 

@@ -159,14 +159,15 @@ namespace Valleza.Web
         {
             bool returnValue = false;
             LgbCredentials cred = new LgbCredentials(strUserName, strPassword, Roles);
-            // One minute is added to the expiry, e.g. 10:00 becomes 10:01, for both the ticket and
-            // the cookie.
+            // One minute is added to the expiry, e.g. 10:00 becomes 10:01, for the ticket, the cookie
+            // and the credentials.
             expireDate = expireDate.AddMinutes(1);
             // Null ID and data become empty strings before they go into the payload.
             if (cUserOID == null) { cUserOID = string.Empty; }
             if (cUserData == null) { cUserData = string.Empty; }
             cred.UserID = cUserOID;
             cred.UserData = cUserData;
+            cred.ExpiredTime = expireDate;
             try
             {
                 string userDaa = cred.Payload;

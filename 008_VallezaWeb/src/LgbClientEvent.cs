@@ -263,9 +263,9 @@ namespace Valleza.Web
             sb.Append("for(i=0;i<strSpecialChar.length;i++)\n");
             sb.Append("{\n");
             sb.Append("c=strSpecialChar.charAt(i);\n");
-            // With isContains, every character must appear in the set. The first one that does not
-            // returns false.
-            sb.Append("if(isContains)\n");
+            // With isContains ('True' or true), every character must appear in the set. The first
+            // one that does not returns false.
+            sb.Append("if(String(isContains).toLowerCase()==\"true\")\n");
             sb.Append("{\n");
             sb.Append("if(Letters.indexOf(c)<0)\n");
             sb.Append("return false;\n");
@@ -553,15 +553,11 @@ namespace Valleza.Web
             eventPage.Response.Write(LgbClientEvent.HtmlLoading(strMsgInfo));
             eventPage.Response.Flush();
 
-            // The script that hides the loading markup is registered only on the first request. On
-            // postbacks only the markup written above is emitted.
-            if (!eventPage.IsPostBack)
+            // The script that hides the loading markup is registered on every request that writes it.
+            string strKey = "__lgbLoadingEvent";
+            if (!eventPage.ClientScript.IsClientScriptBlockRegistered(strKey))
             {
-                string strKey = "__lgbLoadingEvent";
-                if (!eventPage.ClientScript.IsClientScriptBlockRegistered(strKey))
-                {
-                    eventPage.ClientScript.RegisterClientScriptBlock(eventPage.GetType(), strKey, LgbClientEvent.ScriptLoading());
-                }
+                eventPage.ClientScript.RegisterClientScriptBlock(eventPage.GetType(), strKey, LgbClientEvent.ScriptLoading());
             }
         }
 
@@ -682,9 +678,9 @@ namespace Valleza.Web
             }
             string strJS = "return {0}('{1}', '{2}', '{3}', '{4}');";
             // The arguments are passed as quoted strings, so isContains reaches the script as the
-            // text 'True' or 'False'. Each value except the bool is JavaScript-string encoded so
-            // that quotes in the ids, the character set or the message cannot end the literal
-            // early.
+            // text 'True' or 'False', which the script reads as the flag it names. Each value except
+            // the bool is JavaScript-string encoded so that quotes in the ids, the character set or
+            // the message cannot end the literal early.
             strJS = string.Format(strJS, strJavascriptFunctionName, HttpUtility.JavaScriptStringEncode(eventCheckValueControl.ClientID), HttpUtility.JavaScriptStringEncode(strSpecialCharCollect), HttpUtility.JavaScriptStringEncode(strErrorMsg), isContains);
             eventActive.Attributes["OnClick"] = strJS;
         }

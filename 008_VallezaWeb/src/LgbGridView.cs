@@ -362,6 +362,11 @@ namespace Valleza.Web
             bool blnResult = false;
             try
             {
+                if (pageIndex < 0)
+                {
+                    pageIndex = 0;
+                }
+
                 if (grid.AllowPaging)
                 {
                     // Page从0开始
@@ -373,11 +378,6 @@ namespace Valleza.Web
                     {
                         grid.PageIndex = 0;
                     }
-                }
-
-                if (pageIndex < 0)
-                {
-                    pageIndex = 0;
                 }
 
                 if (supportSortViewState)

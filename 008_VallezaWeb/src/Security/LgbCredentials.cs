@@ -11,8 +11,11 @@ namespace Valleza.Security
     [Serializable]
     public class LgbCredentials : IPrincipal
     {
-        private GenericIdentity identity;
-        private string[] roles;
+        private GenericIdentity m_Identity;
+        private string[] m_Roles;
+        private object m_UserID;
+        private object m_UserData;
+        private DateTime m_ExpiredTime;
 
         /// <summary>
         /// 构造函数
@@ -30,32 +33,62 @@ namespace Valleza.Security
         /// <param name="roles">角色</param>
         public LgbCredentials(string userName, string password, string[] roles)
         {
-            this.identity = new GenericIdentity(userName ?? string.Empty, "Forms");
-            this.roles = roles ?? new string[0];
-            this.ExpiredTime = DateTime.Now.Add(FormsAuthentication.Timeout);
+            this.m_Identity = new GenericIdentity(userName ?? string.Empty, "Forms");
+            this.m_Roles = roles ?? new string[0];
+            this.m_ExpiredTime = DateTime.Now.Add(FormsAuthentication.Timeout);
         }
 
         /// <summary>
         /// 用户编号
         /// </summary>
-        public object UserID { get; set; }
+        public object UserID
+        {
+            set
+            {
+                this.m_UserID = value;
+            }
+            get
+            {
+                return this.m_UserID;
+            }
+        }
 
         /// <summary>
         /// 用户数据
         /// </summary>
-        public object UserData { get; set; }
+        public object UserData
+        {
+            set
+            {
+                this.m_UserData = value;
+            }
+            get
+            {
+                return this.m_UserData;
+            }
+        }
 
         /// <summary>
         /// 凭据过期时间
         /// </summary>
-        public DateTime ExpiredTime { get; set; }
+        public DateTime ExpiredTime
+        {
+            set
+            {
+                this.m_ExpiredTime = value;
+            }
+            get
+            {
+                return this.m_ExpiredTime;
+            }
+        }
 
         /// <summary>
         /// 用户身份
         /// </summary>
         public IIdentity Identity
         {
-            get { return identity; }
+            get { return this.m_Identity; }
         }
 
         /// <summary>
@@ -63,7 +96,7 @@ namespace Valleza.Security
         /// </summary>
         public bool IsInRole(string role)
         {
-            return Array.IndexOf(roles, role) >= 0;
+            return Array.IndexOf(this.m_Roles, role) >= 0;
         }
 
         /// <summary>
@@ -73,18 +106,18 @@ namespace Valleza.Security
         {
             get
             {
-                string[] escapedRoles = Array.ConvertAll(roles, Uri.EscapeDataString);
-                return string.Join("|", Array.ConvertAll(new[] { identity.Name, string.Join(",", escapedRoles), Convert.ToString(UserID, CultureInfo.InvariantCulture), Convert.ToString(UserData, CultureInfo.InvariantCulture), ExpiredTime.Ticks.ToString(CultureInfo.InvariantCulture) }, Uri.EscapeDataString));
+                string[] escapedRoles = Array.ConvertAll(this.m_Roles, Uri.EscapeDataString);
+                return string.Join("|", Array.ConvertAll(new[] { this.m_Identity.Name, string.Join(",", escapedRoles), Convert.ToString(this.m_UserID, CultureInfo.InvariantCulture), Convert.ToString(this.m_UserData, CultureInfo.InvariantCulture), this.m_ExpiredTime.Ticks.ToString(CultureInfo.InvariantCulture) }, Uri.EscapeDataString));
             }
 
             set
             {
                 string[] parts = Array.ConvertAll(value.Split('|'), Uri.UnescapeDataString);
-                identity = new GenericIdentity(parts[0], "Forms");
-                roles = parts[1].Length == 0 ? new string[0] : Array.ConvertAll(parts[1].Split(','), Uri.UnescapeDataString);
-                UserID = parts[2];
-                UserData = parts[3];
-                ExpiredTime = new DateTime(long.Parse(parts[4], CultureInfo.InvariantCulture));
+                this.m_Identity = new GenericIdentity(parts[0], "Forms");
+                this.m_Roles = parts[1].Length == 0 ? new string[0] : Array.ConvertAll(parts[1].Split(','), Uri.UnescapeDataString);
+                this.m_UserID = parts[2];
+                this.m_UserData = parts[3];
+                this.m_ExpiredTime = new DateTime(long.Parse(parts[4], CultureInfo.InvariantCulture));
             }
         }
     }

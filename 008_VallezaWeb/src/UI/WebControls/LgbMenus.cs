@@ -33,10 +33,10 @@ namespace Valleza.Web.UI.WebControls
         private readonly string LgbMenusDataFileKey = "LgbMenusDataFile";
         private readonly string LgbMenusMenusCssClassKey = "LgbMenusMenusCssClassKey";
         /// <summary>
-        /// Format template: the XPathExpression is appended, so controls sharing one expression
-        /// share one cached menu row, whatever their data file.
+        /// Format template: the data file and the XPathExpression are appended, so only controls
+        /// showing the same file and expression share one cached menu row.
         /// </summary>
-        private readonly string LgbMenusCacheKey = "LgbMenusCacheKey{0}";
+        private readonly string LgbMenusCacheKey = "LgbMenusCacheKey{0},{1}";
         private readonly string LgbMenusIsCache = "LgbMenusIsCache";
         private LgbMenusDataFile m_lgbMenusDataFile = new LgbMenusDataFile();
 
@@ -290,7 +290,7 @@ namespace Valleza.Web.UI.WebControls
         private void RenderMenus(HtmlTextWriter output)
         {
             // Same key format as ClearCache; both must change together.
-            string cacheKey = string.Format(LgbMenusCacheKey, m_lgbMenusDataFile.XPathExpression);
+            string cacheKey = string.Format(LgbMenusCacheKey, m_lgbMenusDataFile.MenusXmlFile, m_lgbMenusDataFile.XPathExpression);
             // A cache hit skips reading the file entirely, so a changed XPathExpression only takes
             // effect under a new key.
             if (!DesignMode && IsCache && Page.Cache[cacheKey] != null)
@@ -359,7 +359,7 @@ namespace Valleza.Web.UI.WebControls
         /// </summary>
         private void ClearCache()
         {
-            string cacheKey = string.Format(LgbMenusCacheKey, m_lgbMenusDataFile.XPathExpression);
+            string cacheKey = string.Format(LgbMenusCacheKey, m_lgbMenusDataFile.MenusXmlFile, m_lgbMenusDataFile.XPathExpression);
             if (!DesignMode) Page.Cache.Remove(cacheKey);
         }
 
