@@ -3,6 +3,7 @@ namespace Valleza.Tests
     using System;
     using System.Configuration;
     using System.Diagnostics;
+    using System.Globalization;
     using System.IO;
     using System.Reflection;
     using System.Threading;
@@ -184,6 +185,28 @@ namespace Valleza.Tests
             Assert.DoesNotContain("email", File.ReadAllText(Path.Combine(folder, "orders.cs"), FairyContext.Current.Encoding));
             Assert.Contains("email", File.ReadAllText(Path.Combine(folder, "customers.cs"), FairyContext.Current.Encoding));
             Assert.Equal(4, Directory.GetFiles(folder, "*.cs").Length);
+        }
+
+        [Fact]
+        public void BatchTabAndDialogsFollowTheChineseInterface()
+        {
+            CultureInfo saved = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-CN");
+            try
+            {
+                using (GenerateCodeTools.FrmBatch batch = new GenerateCodeTools.FrmBatch())
+                using (Form connection = new GenerateCodeTools.FrmConnectString())
+                using (Form about = new GenerateCodeTools.FrmAbout())
+                {
+                    Assert.Equal("所有表", ((Control)batch.GetType().GetField("chkAll", Members).GetValue(batch)).Text);
+                    Assert.Equal("连接字符串", connection.Text);
+                    Assert.Equal("关于", about.Text);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = saved;
+            }
         }
 
         [Fact]

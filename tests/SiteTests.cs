@@ -102,6 +102,7 @@ namespace Valleza.Tests
             string output = Serve("Fetch.aspx", "Fetch.aspx?url=http://127.0.0.1:8081/remote.txt");
             Assert.Contains("saved: True\nfile: remote interface data\nread: remote interface data", Body(output, 0));
             Assert.Contains("saved: False", Body(output, 1));
+            Assert.DoesNotContain("file:", Body(output, 1));
         }
 
         [Fact]
@@ -180,14 +181,15 @@ namespace Valleza.Tests
         [Fact]
         public void WindowsUserHelpersAndSimulation()
         {
-            string output = Serve("SignIn.aspx?user=CORP%5Cann", "Windows.aspx", "Windows.aspx?simulate=CORP%5Cbob", "Windows.aspx", "Windows.aspx?undo=1", "Windows.aspx");
+            string output = Serve("SignIn.aspx?user=CORP%5Cann", "Windows.aspx", "Windows.aspx?simulate=CORP%5Cbob", "Windows.aspx", "Windows.aspx", "Windows.aspx?undo=1", "Windows.aspx");
             Assert.Contains("simulation: False", Body(output, 1));
             Assert.Contains("alias: ann; domain: CORP; e-mail: ann@corp.test", Body(output, 1));
             Assert.Contains("from: noreply@corp.test; webmaster: webmaster@corp.test; smtp: smtp.corp.test; administrator: True; denied: ~/Denied.aspx", Body(output, 1));
             Assert.Contains("simulation: True bob CORP", Body(output, 3));
             Assert.Contains("alias: bob; domain: CORP; e-mail: bob@corp.test", Body(output, 3));
             Assert.Contains("administrator: False", Body(output, 3));
-            Assert.Contains("simulation: False", Body(output, 5));
+            Assert.Contains("simulation: True bob CORP", Body(output, 4));
+            Assert.Contains("simulation: False", Body(output, 6));
         }
 
         [Fact]

@@ -33,11 +33,11 @@ namespace GenerateCodeTools
             this.lblProduct.Location = new Point(16, 16);
             this.lblDescription.Location = new Point(16, 44);
             this.lblDescription.Size = new Size(330, 60);
-            this.lblDescription.Text = "Generates DAL and BLL classes and .aspx edit pages from a database's tables, with the Valleza libraries.";
+            this.lblDescription.Text = Resource.aboutDescription;
             this.btnOk.DialogResult = DialogResult.OK;
             this.btnOk.Location = new Point(271, 112);
             this.btnOk.Size = new Size(75, 23);
-            this.btnOk.Text = "OK";
+            this.btnOk.Text = Resource.buttonOK;
             this.AcceptButton = this.btnOk;
             this.CancelButton = this.btnOk;
             this.ClientSize = new Size(362, 147);
@@ -48,7 +48,7 @@ namespace GenerateCodeTools
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Name = "FrmAbout";
-            this.Text = "About";
+            this.Text = Resource.aboutTitle;
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -66,7 +66,7 @@ namespace GenerateCodeTools
             foreach (FairyTable table in lstTables.CheckedItems) tables.Add(table);
             if (tables.Count == 0 || txtFolder.Text.Trim().Length == 0)
             {
-                lblStatus.Text = "Check the tables and give an output folder.";
+                lblStatus.Text = Resource.batchNothingChecked;
                 return;
             }
 
@@ -74,16 +74,16 @@ namespace GenerateCodeTools
             factory.ProgressBar = ProgressBar;
             factory.FilePath = txtFolder.Text.Trim();
             btnGenerate.Enabled = false;
-            lblStatus.Text = string.Format("Generating {0} files...", tables.Count);
+            lblStatus.Text = string.Format(Resource.batchGenerating, tables.Count);
             int count = tables.Count;
             if (!factory.GenerateBatch(tables, state =>
             {
                 btnGenerate.Enabled = true;
-                lblStatus.Text = string.Format("{0} files written to {1}.", count, factory.FilePath);
+                lblStatus.Text = string.Format(Resource.batchDone, count, factory.FilePath);
             }))
             {
                 btnGenerate.Enabled = true;
-                lblStatus.Text = "The files could not be generated.";
+                lblStatus.Text = Resource.batchFailed;
             }
         }
 
@@ -106,31 +106,31 @@ namespace GenerateCodeTools
             this.lstTables.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
             this.chkAll.AutoSize = true;
             this.chkAll.Location = new Point(260, 8);
-            this.chkAll.Text = "All tables";
+            this.chkAll.Text = Resource.batchAllTables;
             this.chkAll.CheckedChanged += (sender, e) =>
             {
                 for (int i = 0; i < lstTables.Items.Count; i++) lstTables.SetItemChecked(i, chkAll.Checked);
             };
             this.lblFolder.AutoSize = true;
             this.lblFolder.Location = new Point(260, 40);
-            this.lblFolder.Text = "Output folder:";
+            this.lblFolder.Text = Resource.batchOutputFolder;
             this.txtFolder.Location = new Point(260, 60);
             this.txtFolder.Size = new Size(300, 20);
             this.btnBrowse.Location = new Point(566, 58);
             this.btnBrowse.Size = new Size(75, 23);
-            this.btnBrowse.Text = "Browse...";
+            this.btnBrowse.Text = Resource.batchBrowse;
             this.btnBrowse.Click += new EventHandler(this.btnBrowse_Click);
             this.rdbDAL.AutoSize = true;
             this.rdbDAL.Checked = true;
             this.rdbDAL.Location = new Point(260, 96);
-            this.rdbDAL.Text = "DAL code";
+            this.rdbDAL.Text = Resource.batchDAL;
             this.rdbBLL.AutoSize = true;
             this.rdbBLL.Location = new Point(380, 96);
-            this.rdbBLL.Text = "BLL code";
+            this.rdbBLL.Text = Resource.batchBLL;
             this.btnGenerate.Enabled = false;
             this.btnGenerate.Location = new Point(260, 130);
             this.btnGenerate.Size = new Size(100, 25);
-            this.btnGenerate.Text = "Generate";
+            this.btnGenerate.Text = Resource.batchGenerate;
             this.btnGenerate.Click += new EventHandler(this.btnGenerate_Click);
             this.lblStatus.AutoSize = true;
             this.lblStatus.Location = new Point(260, 170);

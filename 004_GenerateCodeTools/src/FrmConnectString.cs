@@ -57,13 +57,13 @@ namespace GenerateCodeTools
             this.SuspendLayout();
             this.lblDBType.AutoSize = true;
             this.lblDBType.Location = new Point(12, 15);
-            this.lblDBType.Text = "Provider:";
+            this.lblDBType.Text = Resource.connectStringProvider;
             this.cboDBType.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cboDBType.Location = new Point(120, 12);
             this.cboDBType.Size = new Size(250, 21);
             this.lblConnectString.AutoSize = true;
             this.lblConnectString.Location = new Point(12, 45);
-            this.lblConnectString.Text = "Connection string:";
+            this.lblConnectString.Text = Resource.connectStringLabel;
             this.txtConnectString.Multiline = true;
             this.txtConnectString.ScrollBars = ScrollBars.Vertical;
             this.txtConnectString.Location = new Point(12, 65);
@@ -71,11 +71,11 @@ namespace GenerateCodeTools
             this.btnOk.DialogResult = DialogResult.OK;
             this.btnOk.Location = new Point(296, 168);
             this.btnOk.Size = new Size(75, 23);
-            this.btnOk.Text = "OK";
+            this.btnOk.Text = Resource.buttonOK;
             this.btnCancel.DialogResult = DialogResult.Cancel;
             this.btnCancel.Location = new Point(377, 168);
             this.btnCancel.Size = new Size(75, 23);
-            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Text = Resource.buttonCancel;
             this.AcceptButton = this.btnOk;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(464, 203);
@@ -86,7 +86,7 @@ namespace GenerateCodeTools
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Name = "FrmConnectString";
-            this.Text = "Connection string";
+            this.Text = Resource.connectStringTitle;
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -17,7 +17,8 @@ namespace GenerateCodeTools
         [STAThread]
         static void Main()
         {
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(FairyContext.Current.UILanguage);
+            // The threads that load tables and generate code report in the same language.
+            Thread.CurrentThread.CurrentUICulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo(FairyContext.Current.UILanguage);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new FrmFairy());

@@ -193,6 +193,159 @@ namespace GenerateCodeTools {
                 return ResourceManager.GetString("columnGettingDone", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to All tables.
+        /// </summary>
+        internal static string batchAllTables {
+            get {
+                return ResourceManager.GetString("batchAllTables", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Output folder:.
+        /// </summary>
+        internal static string batchOutputFolder {
+            get {
+                return ResourceManager.GetString("batchOutputFolder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Browse....
+        /// </summary>
+        internal static string batchBrowse {
+            get {
+                return ResourceManager.GetString("batchBrowse", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to DAL code.
+        /// </summary>
+        internal static string batchDAL {
+            get {
+                return ResourceManager.GetString("batchDAL", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to BLL code.
+        /// </summary>
+        internal static string batchBLL {
+            get {
+                return ResourceManager.GetString("batchBLL", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Generate.
+        /// </summary>
+        internal static string batchGenerate {
+            get {
+                return ResourceManager.GetString("batchGenerate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Check the tables and give an output folder..
+        /// </summary>
+        internal static string batchNothingChecked {
+            get {
+                return ResourceManager.GetString("batchNothingChecked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Generating {0} files....
+        /// </summary>
+        internal static string batchGenerating {
+            get {
+                return ResourceManager.GetString("batchGenerating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} files written to {1}..
+        /// </summary>
+        internal static string batchDone {
+            get {
+                return ResourceManager.GetString("batchDone", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The files could not be generated..
+        /// </summary>
+        internal static string batchFailed {
+            get {
+                return ResourceManager.GetString("batchFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Provider:.
+        /// </summary>
+        internal static string connectStringProvider {
+            get {
+                return ResourceManager.GetString("connectStringProvider", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connection string:.
+        /// </summary>
+        internal static string connectStringLabel {
+            get {
+                return ResourceManager.GetString("connectStringLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connection string.
+        /// </summary>
+        internal static string connectStringTitle {
+            get {
+                return ResourceManager.GetString("connectStringTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        internal static string buttonOK {
+            get {
+                return ResourceManager.GetString("buttonOK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        internal static string buttonCancel {
+            get {
+                return ResourceManager.GetString("buttonCancel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to About.
+        /// </summary>
+        internal static string aboutTitle {
+            get {
+                return ResourceManager.GetString("aboutTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Generates DAL and BLL classes and .aspx edit pages from a database's tables, with the Valleza libraries..
+        /// </summary>
+        internal static string aboutDescription {
+            get {
+                return ResourceManager.GetString("aboutDescription", resourceCulture);
+            }
+        }
     }
 }
 #pragma warning restore 1591

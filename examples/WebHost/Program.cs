@@ -1,7 +1,7 @@
 // Example host for Valleza.Web: serves the requests given on the command line from an ASP.NET site
 // folder through System.Web.Hosting (ApplicationHost and a worker request) and prints each response's
 // status, headers and body. Debian's xsp4 does not start with this Mono, so this takes its place.
-//   mono WebHost.exe SITE [--cookie C] [--range R] [--post BODY] PATH?QUERY ...
+//   mono WebHost.exe SITE [--cookie C] [--range R] PATH?QUERY ...
 //   mono WebHost.exe --designer   (a property grid holding an LgbTextBox and an LgbMenus)
 // Options apply to the request that follows them; cookies that a response sets are sent with the
 // later requests of the same run, as a browser does.
@@ -29,22 +29,21 @@ namespace WebHost
 
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: WebHost.exe SITE [--cookie C] [--range R] [--post BODY] PATH?QUERY ...");
+                Console.Error.WriteLine("usage: WebHost.exe SITE [--cookie C] [--range R] PATH?QUERY ...");
                 return 2;
             }
 
             Host host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", Path.GetFullPath(args[0]));
-            string cookie = null, range = null, post = null;
+            string cookie = null, range = null;
             for (int i = 1; i < args.Length; i++)
             {
                 switch (args[i])
                 {
                     case "--cookie": cookie = args[++i]; break;
                     case "--range": range = args[++i]; break;
-                    case "--post": post = args[++i]; break;
                     default:
-                        Console.Write(host.Process(args[i], cookie, range, post));
-                        cookie = range = post = null;
+                        Console.Write(host.Process(args[i], cookie, range));
+                        cookie = range = null;
                         break;
                 }
             }
@@ -59,7 +58,6 @@ namespace WebHost
             LgbMenus menus = new LgbMenus { ID = "LgbMenus1" };
             controls.Items.Add(new LgbTextBox { ID = "LgbTextBox1" });
             controls.Items.Add(menus);
-            controls.Format += (sender, e) => e.Value = ((System.Web.UI.Control)e.ListItem).ID;
             controls.SelectedIndexChanged += (sender, e) => grid.SelectedObject = controls.SelectedItem;
             form.Controls.Add(grid);
             form.Controls.Add(controls);
@@ -78,7 +76,7 @@ namespace WebHost
             return null;
         }
 
-        public string Process(string url, string cookie, string range, string post)
+        public string Process(string url, string cookie, string range)
         {
             int question = url.IndexOf('?');
             string path = question < 0 ? url : url.Substring(0, question);
@@ -86,7 +84,7 @@ namespace WebHost
             List<string> cookies = new List<string>();
             foreach (KeyValuePair<string, string> pair in jar) cookies.Add(pair.Key + "=" + pair.Value);
             if (cookie != null) cookies.Add(cookie);
-            Request request = new Request(path.TrimStart('/'), query, string.Join("; ", cookies.ToArray()), range, post);
+            Request request = new Request(path.TrimStart('/'), query, string.Join("; ", cookies.ToArray()), range);
             HttpRuntime.ProcessRequest(request);
             request.Done.WaitOne(30000);
             foreach (KeyValuePair<string, string> header in request.Headers)
@@ -110,18 +108,16 @@ namespace WebHost
         }
     }
 
-    /// <summary>A worker request with a method, a body, Cookie and Range headers, and a captured response.</summary>
+    /// <summary>A worker request with Cookie and Range headers, and a captured response.</summary>
     internal sealed class Request : SimpleWorkerRequest
     {
         private readonly string cookie, range;
-        private readonly byte[] post;
 
-        public Request(string page, string query, string cookie, string range, string post)
+        public Request(string page, string query, string cookie, string range)
             : base(page, query, TextWriter.Null)
         {
             this.cookie = cookie;
             this.range = range;
-            this.post = post == null ? null : Encoding.UTF8.GetBytes(post);
         }
 
         public readonly System.Threading.ManualResetEvent Done = new System.Threading.ManualResetEvent(false);
@@ -130,37 +126,14 @@ namespace WebHost
         public int Status = 200;
         public string StatusText = "OK";
 
-        public override string GetHttpVerbName()
-        {
-            return post == null ? "GET" : "POST";
-        }
-
         public override string GetKnownRequestHeader(int index)
         {
             switch (index)
             {
                 case HeaderCookie: return string.IsNullOrEmpty(cookie) ? null : cookie;
                 case HeaderRange: return range;
-                case HeaderContentType: return post == null ? null : "application/x-www-form-urlencoded";
-                case HeaderContentLength: return post == null ? null : post.Length.ToString();
-                case HeaderUserAgent: return "Mozilla/5.0 (X11; Linux) WebHost";
                 default: return base.GetKnownRequestHeader(index);
             }
-        }
-
-        public override byte[] GetPreloadedEntityBody()
-        {
-            return post;
-        }
-
-        public override bool IsEntireEntityBodyIsPreloaded()
-        {
-            return true;
-        }
-
-        public override string GetRemoteAddress()
-        {
-            return "127.0.0.1";
         }
 
         public override void SendStatus(int statusCode, string statusDescription)
