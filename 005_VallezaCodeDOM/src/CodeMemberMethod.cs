@@ -179,6 +179,8 @@ namespace Valleza.CodeDOM
 				count++;
             }
 
+            //跳过的末列会留下逗号，去掉它。
+            itw.WriteLine("strUpdateSql = strUpdateSql.TrimEnd(',', ' ') + \" \";");
             itw.WriteLine("strUpdateSql += {0}", strDBExp);
             itw.WriteLine("return Valleza.Data.DBAccess.CreateDB().ExecuteNonQuery(strUpdateSql) == 1;");
 
@@ -315,14 +317,14 @@ namespace Valleza.CodeDOM
             itw.WriteLine("if (!string.IsNullOrEmpty(strWhere))");
             itw.WriteLine("{");
             itw.Indent++;
-            itw.WriteLine("strWhere = strWhere.Trim().ToLower().Replace(\"where \", string.Empty);");
+            itw.WriteLine("strWhere = System.Text.RegularExpressions.Regex.Replace(strWhere.Trim(), \"^where\\\\s+\", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);");
             itw.WriteLine("strSql = string.Format(\"{0} where {1}\", strSql, strWhere);");
             itw.Indent--;
             itw.WriteLine("}");
             itw.WriteLine("if (!string.IsNullOrEmpty(strOrderBy))");
             itw.WriteLine("{");
             itw.Indent++;
-            itw.WriteLine("strOrderBy = strOrderBy.Trim().ToLower().Replace(\"order by \", string.Empty);");
+            itw.WriteLine("strOrderBy = System.Text.RegularExpressions.Regex.Replace(strOrderBy.Trim(), \"^order\\\\s+by\\\\s+\", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);");
             itw.WriteLine("strSql = string.Format(\"{0} order by {1}\", strSql, strOrderBy);");
             itw.Indent--;
             itw.WriteLine("}");
@@ -343,7 +345,7 @@ namespace Valleza.CodeDOM
             itw.Indent++;
             itw.WriteLine("bool blnRet = false;");
             itw.WriteLine(string.Format("string strSql = \"select count({1}) from {2} where {1} = '{0}'\";", "{0}", strUniqueColName, strTableName));
-            itw.WriteLine("strSql = string.Format(strSql, strName);");
+            itw.WriteLine("strSql = string.Format(strSql, (strName ?? string.Empty).Replace(\"'\", \"''\"));");
             itw.WriteLine("object obj = Valleza.Data.DBAccess.CreateDB().ExecuteScalar(strSql);");
             itw.WriteLine("if (obj != null)");
             itw.Indent++;

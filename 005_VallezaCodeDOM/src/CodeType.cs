@@ -98,7 +98,11 @@ namespace Valleza.CodeDOM
                 case "number":
                 case "decimal":
                 case "money":
-                    strSelect = string.Format("string.Format(\" and {0} = {1}\", this.m_{0});", oCodeFieldPropertyInfo.ColumnName, "{0}");
+                    strSelect = string.Format("string.Format(System.Globalization.CultureInfo.InvariantCulture, \" and {0} = {1}\", this.m_{0});", oCodeFieldPropertyInfo.ColumnName, "{0}");
+                    break;
+                case "real":
+                case "float":
+                    strSelect = string.Format("string.Format(\" and {0} = {1}\", this.m_{0}.ToString(\"R\", System.Globalization.CultureInfo.InvariantCulture));", oCodeFieldPropertyInfo.ColumnName, "{0}");
                     break;
                 case "char":
                 case "varchar":
@@ -111,10 +115,10 @@ namespace Valleza.CodeDOM
                     break;
                 case "date":
                 case "datetime":
-                    strSelect = string.Format("string.Format(\" and {0} {1}\", this.m_{0}==DateTime.MinValue?\"is null\":string.Concat(\"= '\", this.m_{0}.ToString(\"yyyy-MM-dd HH:mm:ss\"), \"'\"));", oCodeFieldPropertyInfo.ColumnName, "{0}");
+                    strSelect = string.Format("string.Format(\" and {0} {1}\", this.m_{0}==DateTime.MinValue?\"is null\":string.Concat(\"= '\", this.m_{0}.ToString(\"yyyy-MM-dd HH:mm:ss\", System.Globalization.CultureInfo.InvariantCulture), \"'\"));", oCodeFieldPropertyInfo.ColumnName, "{0}");
                     break;
                 default:
-                    strSelect = "null";
+                    strSelect = "null;";
                     break;
             }
             return strSelect;
@@ -143,7 +147,11 @@ namespace Valleza.CodeDOM
                 case "long":
                 case "decimal":
                 case "money":
-                    strInsert = string.Format("string.Format(\"{0}\", this.m_{1}==decimal.MinValue?\"null\":this.m_{1}.ToString())", "{0}", oCodeFieldPropertyInfo.ColumnName);
+                    strInsert = string.Format("string.Format(\"{0}\", this.m_{1}==decimal.MinValue?\"null\":this.m_{1}.ToString(System.Globalization.CultureInfo.InvariantCulture))", "{0}", oCodeFieldPropertyInfo.ColumnName);
+                    break;
+                case "real":
+                case "float":
+                    strInsert = string.Format("string.Format(\"{0}\", this.m_{1}.ToString(\"R\", System.Globalization.CultureInfo.InvariantCulture))", "{0}", oCodeFieldPropertyInfo.ColumnName);
                     break;
                 case "char":
                 case "varchar":
@@ -156,7 +164,7 @@ namespace Valleza.CodeDOM
                     break;
                 case "date":
                 case "datetime":
-                    strInsert = string.Format("string.Format(\"{0}\", this.m_{1}==DateTime.MinValue?\"null\":string.Concat(\"'\", this.m_{1}.ToString(\"yyyy-MM-dd HH:mm:ss\"), \"'\"))", "{0}", oCodeFieldPropertyInfo.ColumnName);
+                    strInsert = string.Format("string.Format(\"{0}\", this.m_{1}==DateTime.MinValue?\"null\":string.Concat(\"'\", this.m_{1}.ToString(\"yyyy-MM-dd HH:mm:ss\", System.Globalization.CultureInfo.InvariantCulture), \"'\"))", "{0}", oCodeFieldPropertyInfo.ColumnName);
                     break;
                 case "bit":
                     strInsert = string.Format("string.Format(\"{0}\", this.m_{1}?\"1\":\"0\")", "{0}", oCodeFieldPropertyInfo.ColumnName);
@@ -190,7 +198,11 @@ namespace Valleza.CodeDOM
                 case "numeric":
                 case "decimal":
                 case "money":
-                    strUpdate = string.Format("string.Format(\"{0} = {1}\", this.m_{0}==decimal.MinValue?\"null\":this.m_{0}.ToString())", oCodeFieldPropertyInfo.ColumnName, "{0}");
+                    strUpdate = string.Format("string.Format(\"{0} = {1}\", this.m_{0}==decimal.MinValue?\"null\":this.m_{0}.ToString(System.Globalization.CultureInfo.InvariantCulture))", oCodeFieldPropertyInfo.ColumnName, "{0}");
+                    break;
+                case "real":
+                case "float":
+                    strUpdate = string.Format("string.Format(\"{0} = {1}\", this.m_{0}.ToString(\"R\", System.Globalization.CultureInfo.InvariantCulture))", oCodeFieldPropertyInfo.ColumnName, "{0}");
                     break;
                 case "char":
                 case "varchar":
@@ -203,7 +215,7 @@ namespace Valleza.CodeDOM
                     break;
                 case "date":
                 case "datetime":
-                    strUpdate = string.Format("string.Format(\"{0} = '{1}'\", this.m_{0})", oCodeFieldPropertyInfo.ColumnName, "{0}");
+                    strUpdate = string.Format("string.Format(\"{0} = {1}\", this.m_{0}==DateTime.MinValue?\"null\":string.Concat(\"'\", this.m_{0}.ToString(\"yyyy-MM-dd HH:mm:ss\", System.Globalization.CultureInfo.InvariantCulture), \"'\"))", oCodeFieldPropertyInfo.ColumnName, "{0}");
                     break;
                 case "bit":
                     strUpdate = string.Format("string.Format(\"{0} = {1}\", this.m_{0}?1:0)", oCodeFieldPropertyInfo.ColumnName, "{0}");
@@ -396,6 +408,7 @@ namespace Valleza.CodeDOM
                 case "bigint":
                 case "numeric":
                 case "number":
+                case "char":
                 case "varchar":
                 case "nvarchar":
                 case "nvarchar2":

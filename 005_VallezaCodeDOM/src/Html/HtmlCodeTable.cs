@@ -90,7 +90,7 @@ namespace Valleza.CodeDOM.Html
                         WebControl wc = CodeType.GetControlByDBType(wCellArray[i].TypeName);
                         if (wc is LgbCalendar)
                         {
-                            hw.Write("<VallezaWeb:LgbCalendar id=\"LgbCalendar1\" runat=\"server\" CssClass=\"textbox\"></VallezaWeb:LgbCalendar>");
+                            hw.Write(string.Format("<VallezaWeb:LgbCalendar id=\"cal{0}\" runat=\"server\" CssClass=\"textbox\"></VallezaWeb:LgbCalendar>", wCellArray[i].ColumnName));
                         }
                         else
                         {
