@@ -1,5 +1,8 @@
 namespace Valleza.Tests
 {
+    using System;
+    using System.Collections.Generic;
+    using System.Threading;
     using System.Windows.Forms;
     using Fairy.Configuration;
     using Fairy.Configuration.Generate;
@@ -76,16 +79,24 @@ namespace Valleza.Tests
                     form.Controls.Add(options);
                     form.Show();
                     PropertyGrid grid = (PropertyGrid)typeof(FairyPropertyGrid).GetField("propertyGridOption", Members).GetValue(options);
-                    GridItem root = grid.SelectedGridItem;
-                    while (root.Parent != null) root = root.Parent;
-                    foreach (GridItem category in root.GridItems)
-                        foreach (GridItem item in category.GridItems)
-                            if (item.Label == "NameSpace") grid.SelectedGridItem = item;
+                    Action selectNameSpace = () =>
+                    {
+                        GridItem root = grid.SelectedGridItem;
+                        while (root.Parent != null) root = root.Parent;
+                        foreach (GridItem category in root.GridItems)
+                            foreach (GridItem item in category.GridItems)
+                                if (item.Label == "NameSpace") grid.SelectedGridItem = item;
+                    };
+                    selectNameSpace();
                     typeof(FairyPropertyGrid).GetMethod("contextMenuStripProperty_Opening", Members).Invoke(options, new object[] { null, new System.ComponentModel.CancelEventArgs() });
                     ToolStripMenuItem reset = (ToolStripMenuItem)typeof(FairyPropertyGrid).GetField("menuItemReset", Members).GetValue(options);
                     Assert.True(reset.Enabled);
                     reset.PerformClick();
                     Assert.Equal(string.Empty, option.NameSpace);
+                    option.NameSpace = null;
+                    selectNameSpace();
+                    typeof(FairyPropertyGrid).GetMethod("contextMenuStripProperty_Opening", Members).Invoke(options, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+                    Assert.False(reset.Enabled);
                     ((ToolStripMenuItem)typeof(FairyPropertyGrid).GetField("menuItemDescription", Members).GetValue(options)).PerformClick();
                     Assert.False(grid.HelpVisible);
                 }
@@ -93,6 +104,28 @@ namespace Valleza.Tests
             finally
             {
                 option.NameSpace = nameSpace;
+            }
+        }
+
+        private sealed class BrokenTable : Valleza.CodeDOM.ITableProvider
+        {
+            public Valleza.CodeDOM.DatabaseTableType TableType { get; set; }
+            public string TableName { get; set; }
+            public List<Valleza.CodeDOM.CodeFieldPropertyInfo> GetFieldInfos() { throw new InvalidOperationException("broken"); }
+        }
+
+        [Fact]
+        public void AsynchronousGenerationOfAFailingTableStillCompletes()
+        {
+            Type type = typeof(FairyContext).Assembly.GetType("Fairy.Configuration.Generate.GenerateDAL");
+            object generate = Activator.CreateInstance(type, true);
+            type.GetProperty("UseAsync").SetValue(generate, true);
+            type.GetProperty("FairyTable").SetValue(generate, new BrokenTable());
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                type.GetEvent("Completed").AddEventHandler(generate, new EventHandler<GenerateCompletedEventArgs>((sender, e) => done.Set()));
+                type.GetMethod("Generate").Invoke(generate, null);
+                Assert.True(done.WaitOne(10000));
             }
         }
 

@@ -185,6 +185,11 @@ namespace Valleza.Tests
             Assert.DoesNotContain("email", File.ReadAllText(Path.Combine(folder, "orders.cs"), FairyContext.Current.Encoding));
             Assert.Contains("email", File.ReadAllText(Path.Combine(folder, "customers.cs"), FairyContext.Current.Encoding));
             Assert.Equal(4, Directory.GetFiles(folder, "*.cs").Length);
+            // A file that cannot be written stops the batch, and the tab says so.
+            File.Delete(Path.Combine(folder, "orders.cs"));
+            Directory.CreateDirectory(Path.Combine(folder, "orders.cs"));
+            ((Button)control("btnGenerate")).PerformClick();
+            Pump(() => control("lblStatus").Text == "The files could not be generated.");
         }
 
         [Fact]

@@ -79,7 +79,7 @@ namespace GenerateCodeTools
             if (!factory.GenerateBatch(tables, state =>
             {
                 btnGenerate.Enabled = true;
-                lblStatus.Text = string.Format(Resource.batchDone, count, factory.FilePath);
+                lblStatus.Text = state == null ? string.Format(Resource.batchDone, count, factory.FilePath) : Resource.batchFailed;
             }))
             {
                 btnGenerate.Enabled = true;

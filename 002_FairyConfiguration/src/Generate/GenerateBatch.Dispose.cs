@@ -20,10 +20,13 @@ namespace Fairy.Configuration.Generate
         {
             // A running batch still iterates tables, so clearing them now would break it; the
             // request is remembered and finished when generation ends.
-            if (this.isbusy)
+            lock (this)
             {
-                this.disposing = true;
-                return;
+                if (this.isbusy)
+                {
+                    this.disposing = true;
+                    return;
+                }
             }
 
             if (this.tables != null)

@@ -2,6 +2,7 @@ namespace Fairy.Configuration.Generate
 {
     using System;
     using System.IO;
+    using System.Threading;
     using System.Windows.Forms;
     using System.Collections.Generic;
 
@@ -121,7 +122,7 @@ namespace Fairy.Configuration.Generate
         public virtual bool Generate()
         {
             // True means work was started or finished without error; in async mode, failures
-            // inside GenerateCode are not reflected here.
+            // inside GenerateCode are published and reach Completed instead.
             bool result = false;
 
             //安全性判断
@@ -141,8 +142,8 @@ namespace Fairy.Configuration.Generate
                     //同步或异步执行
                     if (!this.useAsync)
                     {
-                        // If GenerateCode throws, isbusy stays true; the exception is published
-                        // and Generate returns false.
+                        // If GenerateCode throws, the exception is published and Generate
+                        // returns false.
                         this.GenerateCode();
 
                         //标记已经生成代码完毕
@@ -161,6 +162,7 @@ namespace Fairy.Configuration.Generate
                 }
                 catch (Exception ex)
                 {
+                    this.isbusy = false;
                     ExceptionManager.Publish(ex);
                 }
             }
@@ -175,15 +177,28 @@ namespace Fairy.Configuration.Generate
 
         private void GenerateCodeDone(IAsyncResult result)
         {
+            // A failure inside GenerateCode is rethrown by EndInvoke; it is published and handed
+            // to Completed.
+            EventArgs e = EventArgs.Empty;
+            try
+            {
+                ((MethodInvoker)((System.Runtime.Remoting.Messaging.AsyncResult)result).AsyncDelegate).EndInvoke(result);
+            }
+            catch (Exception ex)
+            {
+                ExceptionManager.Publish(ex);
+                e = new ThreadExceptionEventArgs(ex);
+            }
+
             // Cleared before Completed so handlers see the batch idle and the deferred Dispose
             // below is not deferred again.
-            this.isbusy = false;
+            lock (this) this.isbusy = false;
 
             #region 触发完成代码
 
             if (this.Completed != null)
             {
-                this.Completed(this, EventArgs.Empty);
+                this.Completed(this, e);
             }
 
             #endregion

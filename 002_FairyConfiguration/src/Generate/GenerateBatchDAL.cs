@@ -25,24 +25,28 @@ namespace Fairy.Configuration.Generate
 
             int index = 0;
 
-            foreach (ITableProvider item in this.Tables)
+            try
             {
-                generate.FairyTable = item; //表对象
-                generate.ClassName = item.TableName; //想生成的类名
-                generate.Generate();
+                foreach (ITableProvider item in this.Tables)
+                {
+                    generate.FairyTable = item; //表对象
+                    generate.ClassName = item.TableName; //想生成的类名
+                    generate.Generate();
 
-                //保存代码文件
-                string filePath = string.Format("{0}\\{1}.cs", this.FilePath, item.TableName);
-                IDocument document = DocumentFactory.CreateDocument();
-                document.TextContent = generate.Code;
-                document.SaveFile(filePath);
+                    //保存代码文件
+                    string filePath = string.Format("{0}\\{1}.cs", this.FilePath, item.TableName);
+                    IDocument document = DocumentFactory.CreateDocument();
+                    document.TextContent = generate.Code;
+                    document.SaveFile(filePath);
 
-                //触发进度事件
-                this.OnProceed(new LgbProgressTickEventArgs(index++, 0, this.Tables.Count));
+                    //触发进度事件
+                    this.OnProceed(new LgbProgressTickEventArgs(index++, 0, this.Tables.Count));
+                }
             }
-
-            // Not reached if a table fails, as no try/finally guards the loop.
-            generate.Dispose();
+            finally
+            {
+                generate.Dispose();
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using Valleza;
 using Valleza.CodeDOM;
+using Valleza.ExceptionManagement;
 
 namespace Fairy.Configuration.Generate
 {
@@ -125,8 +126,16 @@ namespace Fairy.Configuration.Generate
         private void InternalGenerateDone(IAsyncResult result)
         {
             // EndInvoke must be called on the same delegate that BeginInvoke started; it also
-            // rethrows any exception raised inside InternalGenerate.
-            code = ((GeneratorCallBackHandler)((System.Runtime.Remoting.Messaging.AsyncResult)result).AsyncDelegate).EndInvoke(result);
+            // rethrows any exception raised inside InternalGenerate, which is published, and Code
+            // keeps its previous value.
+            try
+            {
+                code = ((GeneratorCallBackHandler)((System.Runtime.Remoting.Messaging.AsyncResult)result).AsyncDelegate).EndInvoke(result);
+            }
+            catch (Exception ex)
+            {
+                ExceptionManager.Publish(ex);
+            }
             progress.Stop();
             if (Completed != null) Completed(this, new GenerateCompletedEventArgs(code));
         }

@@ -140,8 +140,9 @@ namespace Fairy.Configuration.Generate
                 if (progressBar != null) progressBar.Visible = false;
                 if (callBack != null)
                 {
-                    // The callback is cleared after use so it runs at most once per batch.
-                    callBack.Invoke(null);
+                    // The callback is cleared after use so it runs at most once per batch; its
+                    // state is the failure that stopped the batch, or null.
+                    callBack.Invoke(e is ThreadExceptionEventArgs ? ((ThreadExceptionEventArgs)e).Exception : null);
                     callBack = null;
                 }
             }

@@ -151,9 +151,8 @@ namespace Fairy.Configuration.Option
                 {
                     DefaultValueAttribute def = defaults[0] as DefaultValueAttribute;
                     // Reset is offered only when the current value differs from the default,
-                    // compared as strings ignoring case in the UI culture. A null default or
-                    // current value would throw here.
-                    menuItemReset.Enabled = String.Compare(def.Value.ToString(), propertyGridOption.SelectedGridItem.Value.ToString(), true, Thread.CurrentThread.CurrentUICulture) != 0;
+                    // compared as strings ignoring case in the UI culture; null reads as empty.
+                    menuItemReset.Enabled = String.Compare(Convert.ToString(def.Value), Convert.ToString(propertyGridOption.SelectedGridItem.Value), true, Thread.CurrentThread.CurrentUICulture) != 0;
                 }
             }
             else menuItemReset.Enabled = false;
