@@ -110,7 +110,15 @@ namespace Valleza.Tests
                 transaction.Rollback();
                 Thread.Sleep(500);
                 Assert.False(called);
+                // The same provider loads the tables when asked again.
+                Assert.NotEmpty(LoadTables(provider));
             }
+        }
+
+        [Fact]
+        public void UnreachableDatabaseGivesNoTables()
+        {
+            Assert.Null(LoadTables(new DatabaseProvider("Data Source=127.0.0.1,1;Connect Timeout=3", ProviderName.System_Data_SqlClient)));
         }
 
         [Fact]

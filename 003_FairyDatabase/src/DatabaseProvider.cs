@@ -99,8 +99,9 @@ namespace Fairy.Database
 
 		/// <summary>
 		/// This runs on a thread-pool thread when GetTables returns and is marshalled to the
-		/// progress bar's thread first, so the callback always runs on the UI thread. After a
-		/// cancel the callback is never called.
+		/// progress bar's thread first, so with a bar on a window the callback runs on the UI
+		/// thread; the default bar has no window and the callback stays on the pool thread. After
+		/// a cancel the callback is never called.
 		/// </summary>
 		private void GetTablesDone( IAsyncResult result )
 		{
@@ -110,6 +111,7 @@ namespace Fairy.Database
             }
             else if ( dbProvider.Cancelled )
 			{
+				( ( GetTablesHandler )( result as AsyncResult ).AsyncDelegate ).EndInvoke( result );
 				return;
 			}
 			else

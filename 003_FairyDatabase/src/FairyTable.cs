@@ -145,6 +145,7 @@ namespace Fairy.Database
             }
             else if ( dbProvider.Cancelled )
 			{
+				( ( GetColumnsHandler )( result as AsyncResult ).AsyncDelegate ).EndInvoke( result );
 				return;
 			}
 			else

@@ -126,6 +126,7 @@ namespace Fairy.Database
 			if ( string.IsNullOrEmpty( cmd ) ) return null;
 
 			isBusy = true;
+			cancelled = false;
 			lgbProgress.Reset();
 			lgbProgress.Start();
 
@@ -133,8 +134,7 @@ namespace Fairy.Database
             // Blocks until DoWork finishes or Cancel sets the event, so a cancel returns without
             // waiting for the query.
             are.WaitOne();
-			// cancelled is never reset, so once Cancel has run, every later call on this instance
-			// returns null.
+			// A cancel during this request returns null; the next request starts afresh.
 			if ( cancelled )
 			{
 				isBusy = false;
@@ -192,6 +192,7 @@ namespace Fairy.Database
             }
             if ( string.IsNullOrEmpty( cmd ) ) return null;
             isBusy = true;
+            cancelled = false;
             // Single quotes are doubled because the name is placed inside a quoted string literal
             // in the query.
             cmd = string.Format( cmd, tableName.Replace( "'", "''" ) );
