@@ -253,6 +253,10 @@ namespace Valleza.Tests
             Assert.Equal("abc", editor.Text);
             Call("EditDropDownOpening");
             Assert.True(Get<ToolStripMenuItem>("tsUndo").Enabled);
+            // The batch tab holds no editor: the edit menu is off there and opening it changes nothing.
+            Get<TabControl>("tabControlMain").SelectedTab = Get<TabPage>("tabPageBatch");
+            Assert.False(Get<ToolStripMenuItem>("menuItemEdit").Enabled);
+            Call("EditDropDownOpening");
         }
 
         [Fact]

@@ -491,9 +491,9 @@ namespace GenerateCodeTools
 
         void EditDropDownOpening()
         {
-            // The view tab holds no text editor, so the edit items keep their previous state
-            // there.
-            if (tabControlMain.SelectedTab == tabPageView) return;
+            // The view and batch tabs hold no text editor, so the edit items keep their previous
+            // state there.
+            if (tabControlMain.SelectedTab == tabPageView || tabControlMain.SelectedTab == tabPageBatch) return;
 
             var lRightTextEditorControl = tabControlMain.SelectedTab.Controls[0] as LgbTextEditorControl;
             tsSelectAll.Enabled = lRightTextEditorControl.ClipboardHandler.EnableSelectAll;
@@ -660,7 +660,8 @@ namespace GenerateCodeTools
             if (columns == null)
             {
                 logManager.Text += "\r\n";
-                toolStripLabelMessage.Text = logManager.Text = logManager.Text + string.Format(Resource.errorGetColumn, strTableName);
+                toolStripLabelMessage.Text = string.Format(Resource.errorGetColumn, strTableName);
+                logManager.Text += toolStripLabelMessage.Text;
             }
             else
             {
@@ -726,7 +727,7 @@ namespace GenerateCodeTools
 
         void tabControlMain_Selected(object sender, TabControlEventArgs e)
         {
-            menuItemEdit.Enabled = tabPageView != tabControlMain.SelectedTab;
+            menuItemEdit.Enabled = tabPageView != tabControlMain.SelectedTab && tabPageBatch != tabControlMain.SelectedTab;
             // The close menu is offered only for tabs opened from files, which sit after the three
             // fixed tabs.
             tabControlMain.ContextMenuStrip = tabControlMain.SelectedIndex > 2 ? cmsClose : null;

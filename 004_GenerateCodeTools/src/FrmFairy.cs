@@ -121,9 +121,9 @@ namespace GenerateCodeTools
             string code = factory.Generate(fairyTable);
             lgbTextBox.Text = code;
             tabPageCode.Text = string.Format(Resource.tabCodeTitle, FairyContext.Current.CodeOption.GenerateFileName);
-            // Directory and file name are joined with a backslash and doubled backslashes
-            // collapsed, e.g. "C:\out\" and "User.cs" give "C:\out\User.cs".
-            string strFileName = string.Format(@"{0}\{1}", FairyContext.Current.CodeOption.GenerateFileDirectory, FairyContext.Current.CodeOption.GenerateFileName).Replace(@"\\", @"\");
+            // Directory and file name are joined with one backslash, e.g. "C:\out\" and "User.cs"
+            // give "C:\out\User.cs"; a share's leading "\\" stays.
+            string strFileName = string.Format(@"{0}\{1}", FairyContext.Current.CodeOption.GenerateFileDirectory.TrimEnd('\\'), FairyContext.Current.CodeOption.GenerateFileName);
             tabPageCode.Tag = strFileName;
             tabPageCode.ToolTipText = (string)tabPageCode.Tag;
             tabControlMain.SelectedTab = tabPageCode;
