@@ -32,11 +32,20 @@ namespace Valleza.Tests
 
                 Assert.Equal("类 A", File.ReadAllText(file, Encoding.Unicode));
                 Assert.Equal(new byte[] { 0xFF, 0xFE }, new[] { File.ReadAllBytes(file)[0], File.ReadAllBytes(file)[1] });
+                // A save that fails while writing leaves the old file as it was.
+                using (LgbTextEditorControl editor = new LgbTextEditorControl())
+                {
+                    editor.Encoding = Encoding.GetEncoding("us-ascii", EncoderFallback.ExceptionFallback, DecoderFallback.ExceptionFallback);
+                    editor.Text = "类 B";
+                    Assert.Throws<EncoderFallbackException>(() => editor.SaveFile(file));
+                }
+                Assert.Equal("类 A", File.ReadAllText(file, Encoding.Unicode));
             }
             finally
             {
                 File.SetAttributes(file, FileAttributes.Normal);
                 File.Delete(file);
+                File.Delete(file + ".tmp");
             }
         }
 

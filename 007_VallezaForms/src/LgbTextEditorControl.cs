@@ -109,17 +109,20 @@ namespace Valleza.Forms
         /// </summary>
         public void SaveFile(string fileName)
         {
+            // The text is written beside the target first, so a failed write leaves the old file
+            // as it was.
+            string tempFileName = fileName + ".tmp";
+            richTextEditor.SaveFile(tempFileName);
             if (System.IO.File.Exists(fileName) == true)
             {
                 // A read-only target is cleared to Normal first, since deleting a read-only file
                 // throws; Normal also drops any other attributes the old file had.
                 if ((System.IO.File.GetAttributes(fileName) & System.IO.FileAttributes.ReadOnly) == System.IO.FileAttributes.ReadOnly) System.IO.File.SetAttributes(fileName, System.IO.FileAttributes.Normal);
-                // The old file is removed before writing, so the saved file is created fresh; if
-                // the save below then fails, the original content is already gone.
+                // The old file is removed and the written one takes its place.
                 System.IO.File.Delete(fileName);
             }
 
-            richTextEditor.SaveFile(fileName);
+            System.IO.File.Move(tempFileName, fileName);
         }
 
         /// <summary>
