@@ -46,6 +46,26 @@ namespace Valleza.Tests
             }
         }
 
+        /// <summary>Runs the host on a site of its own: the example's bin and web.config and the given page.</summary>
+        private static string ServePage(string name, string page, Action<string> check, params string[] requests)
+        {
+            string site = Path.Combine(Path.GetTempPath(), "site_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(site, "bin"));
+            foreach (string file in Directory.GetFiles(Path.Combine(Root, "examples", "WebSite", "bin"))) File.Copy(file, Path.Combine(site, "bin", Path.GetFileName(file)));
+            File.Copy(Path.Combine(Root, "examples", "WebSite", "web.config"), Path.Combine(site, "web.config"));
+            File.WriteAllText(Path.Combine(site, name), page);
+            try
+            {
+                string output = ServeSite(site, requests);
+                check(site);
+                return output;
+            }
+            finally
+            {
+                Directory.Delete(site, true);
+            }
+        }
+
         private static string Body(string output, int response)
         {
             return Regex.Split(output, @"(?m)^(?=HTTP \d{3} )")[response + 1];
@@ -74,6 +94,11 @@ namespace Valleza.Tests
             string output = Serve("SignIn.aspx?user=ann", "Online.aspx", "SignOut.aspx", "Online.aspx");
             Assert.Contains("online: ann from 127.0.0.1", Body(output, 1));
             Assert.DoesNotContain("online: ann", Body(output, 3));
+            // An anonymous request to a page without session state is served; a user's entry can
+            // be made outside any request.
+            output = ServePage("NoSession.aspx", "<%@ Page Language=\"C#\" EnableSessionState=\"false\" %>served", site => { }, "NoSession.aspx");
+            Assert.StartsWith("HTTP 200", Body(output, 0));
+            Assert.Equal("10.0.0.1", new Valleza.Web.LgbLogonUserInfo("ann", DateTime.Now, "10.0.0.1").HostIP);
         }
 
         [Fact]
@@ -87,13 +112,26 @@ namespace Valleza.Tests
         [Fact]
         public void FileIsSentWholeAndFromARange()
         {
-            string output = Serve("Download.aspx", "--range", "bytes=10-", "Download.aspx?resume=1");
-            string whole = Body(output, 0), part = Body(output, 1);
+            string output = Serve("Download.aspx", "--range", "bytes=10-", "Download.aspx?resume=1", "--range", "bytes=0-9", "Download.aspx?resume=1");
+            string whole = Body(output, 0), part = Body(output, 1), head = Body(output, 2);
             Assert.Contains("Content-Disposition: attachment; filename=sample.txt", whole);
             Assert.Contains("\n\nValleza sample file: 0123456789", whole);
             Assert.StartsWith("HTTP 206", part);
             Assert.Contains("Content-Range: bytes 10-57/58", part);
             Assert.Contains("\n\nmple file: 0123456789", part);
+            Assert.Contains("Content-Range: bytes 0-9/58", head);
+            Assert.Contains("\n\nValleza sa", head);
+            Assert.DoesNotContain("Valleza sam", head);
+            // A local address is refused, and a missing file is not made.
+            output = ServePage("Edge.aspx", @"<%@ Page Language=""C#"" %>
+<script runat=""server"">
+    void Page_Load(object sender, EventArgs e)
+    {
+        Response.Write(""local: "" + Valleza.Web.LgbDownLoad.IntermittentDownloadFileToClient(""http://localhost/web.config"", Server.MapPath(""~/web.config""), ""web.config"") + ""\n"");
+        Valleza.Web.LgbDownLoad.IntermittentDownloadFileToClient(""http://127.0.0.2/missing.txt"", Server.MapPath(""~/missing.txt""), ""missing.txt"");
+    }
+</script>", site => Assert.False(File.Exists(Path.Combine(site, "missing.txt"))), "Edge.aspx");
+            Assert.Contains("local: False", Body(output, 0));
         }
 
         [Fact]

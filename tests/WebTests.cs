@@ -2,6 +2,7 @@ namespace Valleza.Tests
 {
     using System;
     using System.ComponentModel;
+    using System.Linq;
     using System.Windows.Forms;
     using System.Windows.Forms.Design;
     using Valleza.Web;
@@ -46,12 +47,19 @@ namespace Valleza.Tests
         public void TextBoxEditorGivesBackTheFormsValidator()
         {
             LgbTextBox textBox = new LgbTextBox();
-            textBox.Validator = new LgbValidator { ValidateType = LgbTextboxValidateType.Int, MaxLength = 5, IsNullable = false, NullMessage = "required" };
+            textBox.Validator = new LgbValidator { ValidateType = LgbTextboxValidateType.Int, MaxLength = 5, MinValue = -5, IsNullable = false, NullMessage = "required" };
             PropertyBrowser browser = new PropertyBrowser { Instance = textBox, OnShow = form => Assert.IsType<LgbTextBoxEditorForm>(form) };
             LgbValidator result = (LgbValidator)new LgbTextBoxEditor().EditValue(browser, browser, textBox.Validator);
             Assert.Equal(LgbTextboxValidateType.Int, result.ValidateType);
             Assert.Equal(5, result.MaxLength);
             Assert.Equal("required", result.NullMessage);
+            Assert.Equal(-5, result.MinValue);
+            // Behind the licence check the box's children hold a custom validator, which raises
+            // ServerValidate.
+            textBox.GetType().GetMethod("LgbCreateChildControls", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(textBox, null);
+            Func<System.Web.UI.Control, bool> holdsCustomValidator = null;
+            holdsCustomValidator = control => control is System.Web.UI.WebControls.CustomValidator || control.Controls.Cast<System.Web.UI.Control>().Any(holdsCustomValidator);
+            Assert.True(holdsCustomValidator(textBox));
         }
 
         [Fact]

@@ -131,7 +131,7 @@ namespace Valleza.Web
             {
                 Dictionary<string, LgbLogonUserInfo> userInfos = HttpRuntime.Cache["lgb__TrackUserListKey"] as Dictionary<string, LgbLogonUserInfo>;
                 if (userInfos == null) { return; }
-                if (userInfos.ContainsKey(userName)) { userInfos.Remove(userName); }
+                lock (userInfos) { if (userInfos.ContainsKey(userName)) { userInfos.Remove(userName); } }
                 HttpRuntime.Cache["lgb__TrackUserListKey"] = userInfos;
             }
         }

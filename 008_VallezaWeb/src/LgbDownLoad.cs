@@ -76,16 +76,17 @@ namespace Valleza.Web
         /// <param name="encoding">编码</param>
         public static bool IntermittentDownloadFileToClient(string strURL, string strFullPath, string strClientFileName, Encoding encoding)
         {
-            bool blnResult = CheckLocation(strURL);
-            if (!blnResult)
+            bool blnResult = false;
+            if (!CheckLocation(strURL))
             {
+                FileStream fileStream = null;
                 try
                 {
                     // 判断文件参数
                     CheckFileInfo(strFullPath);
 
-                    // 加载文件
-                    FileStream fileStream = new FileStream(strFullPath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    // 加载文件（文件不存在时抛出异常）
+                    fileStream = new FileStream(strFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
                     // 初始化二进制读入。
                     BinaryReader binaryReader = new BinaryReader(fileStream);
@@ -101,6 +102,7 @@ namespace Valleza.Web
                     // 由于我们可以从间断位置开始传输文件，所以我们需要一个标记开始和结束位置的变量，
                     long fileLength = fileStream.Length;   // 记录客户端要求的文件长度
                     long startBytes = 0; // 记录客户端要求文件的开始字节数。默认为 0
+                    long endBytes = fileLength - 1; // 记录客户端要求文件的结束字节数。默认为文件尾
 
                     // Range:请求头部中的一部分，告诉服务器开始传输文件内容的其实字节数。
                     // 紧跟Range 后面的一个等号，然后是一个整数，后面是一个连接符，然后又是一个整数。
@@ -113,17 +115,24 @@ namespace Valleza.Web
                         string range = request.Headers["Range"];
                         string[] ss = range.Split(new char[] { '=', '-' });
                         startBytes = Convert.ToInt64(ss[1]);
+                        if (ss.Length > 2 && ss[2].Trim().Length > 0) endBytes = Math.Min(Convert.ToInt64(ss[2]), endBytes);
+                        // 开始位置超出文件时不发送内容
+                        if (startBytes > endBytes)
+                        {
+                            response.StatusCode = 416;
+                            endBytes = startBytes - 1;
+                        }
                     }
 
                     // 向服务器发送header 信息
-                    response.AddHeader("Content-Length", (fileLength - startBytes).ToString());
+                    response.AddHeader("Content-Length", (endBytes - startBytes + 1).ToString());
 
                     // Content-Range :响应头部的一部分，告诉下载客户端，服务器此次传输了多少文件内容。
                     // Content-Range 也属于响应头部的一部分，长度是从已经传输的文件结尾到后面的需要传输的文件的长度。
                     // sector 的组成就是：start-end/file_length。跟Rang 意义相同。
-                    if (startBytes != 0)
+                    if (response.StatusCode == 206)
                     {
-                        response.AddHeader("Content-Range", string.Format("bytes {0}-{1}/{2}", startBytes, fileLength - 1, fileLength));
+                        response.AddHeader("Content-Range", string.Format("bytes {0}-{1}/{2}", startBytes, endBytes, fileLength));
                     }
 
                     // 客户端保持连接
@@ -135,7 +144,7 @@ namespace Valleza.Web
                     binaryReader.BaseStream.Seek(startBytes, SeekOrigin.Begin);
 
                     // 大小为 10K
-                    int maxCount = (int)Math.Ceiling((double)(fileLength - startBytes) / 10240);
+                    int maxCount = (int)Math.Ceiling((double)(endBytes - startBytes + 1) / 10240);
 
                     // 尝试输出每块文件
                     byte[] buffer = new byte[10240];
@@ -151,7 +160,7 @@ namespace Valleza.Web
                         {
                             if (response.IsClientConnected)
                             {
-                                buffer = binaryReader.ReadBytes(10240);
+                                buffer = binaryReader.ReadBytes((int)Math.Min(10240, endBytes + 1 - binaryReader.BaseStream.Position));
 
                                 // 文件尾部大小可能小于 10K
                                 response.OutputStream.Write(buffer, 0, buffer.Length);
@@ -171,6 +180,7 @@ namespace Valleza.Web
                 }
                 finally
                 {
+                    if (fileStream != null) fileStream.Close();
                     HttpContext.Current.Response.Flush();
                     HttpContext.Current.Response.Close();
                 }
@@ -266,10 +276,11 @@ namespace Valleza.Web
                     CheckFileInfo(strSaveAsFileName);
 
                     // 新建一个 WebClient 实例用以下载
-                    WebClient objClient = new WebClient();
-
-                    // 调用此对象的 DownloadFile 实例方法（指定下载文件存放路径）
-                    objClient.DownloadFile(strURL, strSaveAsFileName);
+                    using (WebClient objClient = new WebClient())
+                    {
+                        // 调用此对象的 DownloadFile 实例方法（指定下载文件存放路径）
+                        objClient.DownloadFile(strURL, strSaveAsFileName);
+                    }
                     blnResult = true;
                 }
                 catch (Exception ex)

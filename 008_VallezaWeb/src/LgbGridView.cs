@@ -221,7 +221,10 @@ namespace Valleza.Web
                         _txtPageNavigation.Text = grid.Page.Request.Form[_txtPageNavigation.UniqueID];
                     }
 
-                    int pageIndex = Math.Max(0, int.Parse(_txtPageNavigation.Text) - 1);
+                    // Text that is not a number goes to the first page.
+                    int pageNumber;
+                    int.TryParse(_txtPageNavigation.Text, out pageNumber);
+                    int pageIndex = Math.Max(0, pageNumber - 1);
                     grid.PageIndex = pageIndex;
                 }
 

@@ -20,7 +20,7 @@ namespace Valleza.Web
         /// <summary>
         /// 登陆IP
         /// </summary>
-        protected string m_HostIP = System.Web.HttpContext.Current.Request.UserHostAddress;
+        protected string m_HostIP = System.Web.HttpContext.Current == null ? string.Empty : System.Web.HttpContext.Current.Request.UserHostAddress;
 
         /// <summary>
         /// 构造函数

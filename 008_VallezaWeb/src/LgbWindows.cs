@@ -302,7 +302,7 @@ namespace Valleza.Web
                             // The whole list is uppercased to match the uppercased user domain,
                             // which is then moved to the front, e.g. "A;B;C;" with domain "B"
                             // becomes "B;A;C".
-                            strADNames = strADNames.ToUpper().Replace(userDomain + ";", string.Empty);
+                            strADNames = (";" + strADNames.ToUpper()).Replace(";" + userDomain + ";", ";").Substring(1);
                             strADNames = userDomain + ";" + strADNames;
                         }
                         strADNames = strADNames.TrimEnd(';');

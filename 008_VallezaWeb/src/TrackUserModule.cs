@@ -34,9 +34,10 @@ namespace Valleza.Web
 
         void context_PreRequestHandlerExecute(object sender, EventArgs e)
         {
-            // Anonymous requests are tracked by session ID instead of user name.
+            // Anonymous requests are tracked by session ID instead of user name; a handler without
+            // session state leaves them untracked.
             string userName = HttpContext.Current.User.Identity.Name;
-            if (string.IsNullOrEmpty(userName)) userName = HttpContext.Current.Session.SessionID;
+            if (string.IsNullOrEmpty(userName) && HttpContext.Current.Session != null) userName = HttpContext.Current.Session.SessionID;
             if (!string.IsNullOrEmpty(userName))
             {
                 LgbLogonUserInfo userInfo = new LgbLogonUserInfo(userName);
@@ -71,8 +72,9 @@ namespace Valleza.Web
             }
             Dictionary<string, LgbLogonUserInfo> userList = HttpContext.Current.Cache[TrackeUserListKey] as Dictionary<string, LgbLogonUserInfo>;
             if (userList == null) return;
-            // Duplicate names are ignored, so the first LgbLogonUserInfo for a name is kept.
-            if (!userList.ContainsKey(userName)) userList.Add(userName, userInfo);
+            // Duplicate names are ignored, so the first LgbLogonUserInfo for a name is kept. The
+            // list is shared by all requests, so it is changed under its lock.
+            lock (userList) if (!userList.ContainsKey(userName)) userList.Add(userName, userInfo);
             HttpContext.Current.Cache[TrackeUserListKey] = userList;
         }
 

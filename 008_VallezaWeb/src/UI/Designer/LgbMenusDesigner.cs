@@ -132,6 +132,7 @@ namespace Valleza.Web.UI.Designer
                 control.DataFile.XPathExpression = menuForm.XPathExpression;
                 control.DataFile.MenusXmlFile = menuForm.MenusXmlFile;
             }
+            menuForm.Dispose();
             return changed;
         }
     }

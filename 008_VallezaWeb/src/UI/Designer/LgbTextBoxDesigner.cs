@@ -62,6 +62,7 @@ namespace Valleza.Web.UI.Designer
                 textBox.Validator = form.Validator;
             }
 
+            form.Dispose();
             return confirmed;
         }
     }

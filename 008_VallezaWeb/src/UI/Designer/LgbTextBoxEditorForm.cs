@@ -88,7 +88,7 @@ namespace Valleza.Web.UI.Designer
                     txtIntNullMessage.Text = m_LgbValidator.NullMessage;
                     txtIntRangeMessage.Text = m_LgbValidator.RangeMessage;
                     // A NumericUpDown throws ArgumentOutOfRangeException when a stored value falls
-                    // outside its range. These three controls accept only 0 to 999999.
+                    // outside its range. The length accepts 0 to 999999, the bounds -999999 to 999999.
                     nudIntLength.Value = m_LgbValidator.MaxLength;
                     nudIntMaxValue.Value = m_LgbValidator.MaxValue;
                     nudIntMinValue.Value = m_LgbValidator.MinValue;
@@ -370,6 +370,7 @@ namespace Valleza.Web.UI.Designer
             0,
             0,
             0});
+            nudIntMaxValue.Minimum = -999999;
             nudIntMaxValue.Name = "nudIntMaxValue";
             nudIntMaxValue.Size = new System.Drawing.Size(88, 21);
             nudIntMaxValue.TabIndex = 3;
@@ -382,6 +383,7 @@ namespace Valleza.Web.UI.Designer
             0,
             0,
             0});
+            nudIntMinValue.Minimum = -999999;
             nudIntMinValue.Name = "nudIntMinValue";
             nudIntMinValue.Size = new System.Drawing.Size(88, 21);
             nudIntMinValue.TabIndex = 5;

@@ -19,6 +19,7 @@ namespace Valleza.Web.UI.WebControls
         public LgbControlStyle()
             : base(null)
         {
+            this.ForeColor = Color.Red;
         }
 
         /// <summary>

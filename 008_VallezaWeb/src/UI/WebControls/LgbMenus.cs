@@ -193,11 +193,9 @@ namespace Valleza.Web.UI.WebControls
             {
                 xdoc.Load(strXmlFileName);
                 if (!xdoc.HasChildNodes) return null;
-                // The first child is assumed to be the XML declaration, so the menu root is taken
-                // as the second child; a file without a declaration has its root at index 0 and
-                // yields null here.
-                if (!xdoc.HasChildNodes || xdoc.ChildNodes.Count < 2) return null;
-                node = xdoc.ChildNodes[1];
+                // The menu root is the document element, whatever declaration or comments come
+                // before it.
+                node = xdoc.DocumentElement;
                 if (node == null) return null;
                 string strExpression = m_lgbMenusDataFile.XPathExpression;
                 // A non-empty XPathExpression replaces the root with the selected node, which may
@@ -210,6 +208,7 @@ namespace Valleza.Web.UI.WebControls
                 // only published and null is returned.
                 if (DesignMode) throw ex;//在设计情况下地重新抛弃异常
                 ExceptionManager.Publish(ex);
+                node = null;
             }
 
             return node;
@@ -348,7 +347,7 @@ namespace Valleza.Web.UI.WebControls
         /// <param name="key"></param>
         /// <param name="value"></param>
         /// <param name="reason"></param>
-        private void UpdateMenus(string key, Object value, CacheItemRemovedReason reason)
+        private static void UpdateMenus(string key, Object value, CacheItemRemovedReason reason)
         {
             // Runs after the item has already been removed, so this call normally finds nothing.
             HttpRuntime.Cache.Remove(key);
@@ -374,10 +373,10 @@ namespace Valleza.Web.UI.WebControls
         private string RetrieveXmlDataFile()
         {
             string dataFilePath = m_lgbMenusDataFile.MenusXmlFile;
-            // In the designer a relative path is resolved through LgbUrlPath; at run time
-            // MapPathSecure maps it against the application.
+            // In the designer a relative path is resolved through LgbUrlPath and a physical one
+            // kept; at run time MapPathSecure maps it against the application.
             if (DesignMode && !LgbUrlPath.IsAbsolutePhysicalPath(dataFilePath)) dataFilePath = LgbUrlPath.ResolveUrl(this, dataFilePath);
-            else dataFilePath = MapPathSecure(dataFilePath);
+            else if (!DesignMode) dataFilePath = MapPathSecure(dataFilePath);
             return dataFilePath;
         }
         #endregion

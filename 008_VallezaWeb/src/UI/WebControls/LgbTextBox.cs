@@ -151,8 +151,8 @@ namespace Valleza.Web.UI.WebControls
             // Clearing first keeps a rebuild from adding children twice, which happens after the
             // Validator setter marks the children as not created.
             Controls.Clear();
-            // A handler is added on every rebuild, so one rebuild within a request can leave
-            // TextChanged wired more than once.
+            // The handler is taken off before it is added, so a rebuild does not wire it twice.
+            txtControl.TextChanged -= new EventHandler(txtControl_TextChanged);
             txtControl.TextChanged += new EventHandler(txtControl_TextChanged);
             Controls.Add(txtControl);
 
@@ -172,27 +172,25 @@ namespace Valleza.Web.UI.WebControls
                     switch (Validator.TimeStringFormat)
                     {
                         case TimeFormat.HHmmss:
-                            // The hour digit 0-2 followed by any digit also lets through values
-                            // such as 29:00; the minute and second parts cap the first digit at 5,
-                            // so 59 is the highest they allow.
-                            rev.ValidationExpression = @"[0-2]?[0-9]\:[0-5]?[0-9]\:[0-5]?[0-9]";
+                            // Hours run from 0 to 23; the minute and second parts cap the first
+                            // digit at 5, so 59 is the highest they allow.
+                            rev.ValidationExpression = @"([0-1]?[0-9]|2[0-3])\:[0-5]?[0-9]\:[0-5]?[0-9]";
                             // The length limit is written back into Validator here, and
                             // AddAttributesToRender later copies it onto the box; "23:59:59" is 8
                             // characters, and "23:59" is 5.
                             Validator.MaxLength = 8;
                             break;
                         case TimeFormat.HHmm:
-                            rev.ValidationExpression = @"[0-2]?[0-9]\:[0-5]?[0-9]";
+                            rev.ValidationExpression = @"([0-1]?[0-9]|2[0-3])\:[0-5]?[0-9]";
                             Validator.MaxLength = 5;
                             break;
                         case TimeFormat.hhmmss:
-                            // The 12-hour patterns allow 0-1 as the first hour digit, so values
-                            // from 0 through 19 pass.
-                            rev.ValidationExpression = @"[0-1]?[0-9]\:[0-5]?[0-9]\:[0-5]?[0-9]";
+                            // The 12-hour patterns allow hours from 0 through 12.
+                            rev.ValidationExpression = @"(0?[0-9]|1[0-2])\:[0-5]?[0-9]\:[0-5]?[0-9]";
                             Validator.MaxLength = 8;
                             break;
                         case TimeFormat.hhmm:
-                            rev.ValidationExpression = @"[0-1]?[0-9]\:[0-5]?[0-9]";
+                            rev.ValidationExpression = @"(0?[0-9]|1[0-2])\:[0-5]?[0-9]";
                             Validator.MaxLength = 5;
                             break;
 
@@ -206,6 +204,7 @@ namespace Valleza.Web.UI.WebControls
                 case LgbTextboxValidateType.None:
                     return;
             }
+            cv.ServerValidate -= new ServerValidateEventHandler(cv_ServerValidate);
             cv.ServerValidate += new ServerValidateEventHandler(cv_ServerValidate);
             HtmlTableRow tRowItem = new HtmlTableRow();
             Controls.Add(tRowItem);
@@ -223,6 +222,8 @@ namespace Valleza.Web.UI.WebControls
                     tCell.Controls.Add(rv);
             if (Validator.ValidateType == LgbTextboxValidateType.Time)
                 tCell.Controls.Add(rev);
+            // The custom validator raises ServerValidate on postback.
+            tCell.Controls.Add(cv);
         }
         /// <summary>
         /// Gets the HTML tag to be rendered.
