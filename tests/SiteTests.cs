@@ -184,17 +184,14 @@ namespace Valleza.Tests
         [Fact]
         public void MenusOfTwoFilesAreCachedApart()
         {
-            // A site of its own: two menu files, and a page that renders two LgbMenus from behind the licence check.
-            string site = Path.Combine(Path.GetTempPath(), "menus_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(site, "bin"));
-            foreach (string file in Directory.GetFiles(Path.Combine(Root, "examples", "WebSite", "bin"))) File.Copy(file, Path.Combine(site, "bin", Path.GetFileName(file)));
-            foreach (string name in new[] { "Alpha", "Bravo" }) File.WriteAllText(Path.Combine(site, name + ".xml"), "<?xml version=\"1.0\"?><Menus><Item ID=\"" + name + "\" Text=\"" + name + "\" NavigateUrl=\"#\" Width=\"80\" /></Menus>");
-            File.WriteAllText(Path.Combine(site, "Menus.aspx"), @"<%@ Page Language=""C#"" %>
+            // Two menu files, and a page that renders two LgbMenus from behind the licence check.
+            string output = ServePage("Menus.aspx", @"<%@ Page Language=""C#"" %>
 <script runat=""server"">
     void Page_Load(object sender, EventArgs e)
     {
         foreach (string name in new[] { ""Alpha"", ""Bravo"" })
         {
+            System.IO.File.WriteAllText(Server.MapPath(""~/"" + name + "".xml""), ""<?xml version=\""1.0\""?><Menus><Item ID=\"""" + name + ""\"" Text=\"""" + name + ""\"" NavigateUrl=\""#\"" Width=\""80\"" /></Menus>"");
             Valleza.Web.UI.WebControls.LgbMenus menus = new Valleza.Web.UI.WebControls.LgbMenus();
             menus.DataFile.MenusXmlFile = ""~/"" + name + "".xml"";
             Controls.Add(menus);
@@ -203,17 +200,10 @@ namespace Valleza.Tests
             Response.Write(html);
         }
     }
-</script>");
-            try
-            {
-                string page = Body(ServeSite(site, "Menus.aspx"), 0);
-                Assert.Contains(">Alpha</a>", page);
-                Assert.Contains(">Bravo</a>", page);
-            }
-            finally
-            {
-                Directory.Delete(site, true);
-            }
+</script>", site => { }, "Menus.aspx");
+            string page = Body(output, 0);
+            Assert.Contains(">Alpha</a>", page);
+            Assert.Contains(">Bravo</a>", page);
         }
 
         [Fact]
