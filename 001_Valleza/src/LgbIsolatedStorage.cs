@@ -26,9 +26,8 @@ namespace Valleza
             // evidence type for both, so Load must open the store the same way or it will not see
             // files written here.
             IsolatedStorageFile store = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Domain | IsolatedStorageScope.Assembly, typeof(Url), typeof(Url));
-            // OpenOrCreate neither truncates nor appends, so a shorter object written over a
-            // longer file leaves the old tail bytes behind it.
-            IsolatedStorageFileStream isoStream = new IsolatedStorageFileStream(FileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite, store);
+            // Create truncates an existing file, so a shorter object leaves no old bytes behind it.
+            IsolatedStorageFileStream isoStream = new IsolatedStorageFileStream(FileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite, store);
             try
             {
                 BinaryFormatter bf = new BinaryFormatter();
@@ -42,8 +41,9 @@ namespace Valleza
             }
             finally
             {
-                // The stream is closed on every path, including a failed serialize.
+                // The stream and the store are closed on every path, including a failed serialize.
                 isoStream.Close();
+                store.Close();
             }
         }
 
@@ -83,6 +83,7 @@ namespace Valleza
                 {
                     isoStream.Close();
                 }
+                store.Close();
             }
 
             return UserPreferencesObject;

@@ -152,7 +152,10 @@ namespace Valleza
         /// </summary>
         private void OnTick()
         {
-            if (tick != null)
+            // The handlers are read once, so a handler removed meanwhile on another thread cannot
+            // leave a null to call.
+            EventHandler<LgbProgressTickEventArgs> handler = tick;
+            if (handler != null)
             {
                 // Without handlers the value does not advance at all.
                 Interlocked.Increment(ref progressPrecentage);
@@ -160,7 +163,7 @@ namespace Valleza
                 // 1 again.
                 if (progressPrecentage > maximum) progressPrecentage = minimum + 1;
                 LgbProgressTickEventArgs e = new LgbProgressTickEventArgs(progressPrecentage, minimum, maximum);
-                tick(this, e);
+                handler(this, e);
             }
         }
         #endregion Tick
