@@ -70,8 +70,9 @@ namespace Valleza.Data {
                     }
                     else {
                         // Items that are not Hashtables, such as the statement array or the
-                        // isolation level, are logged through ToString under a single shared key.
-                        exceptionExpando.Add("SQL Params", item.ToString());
+                        // isolation level, are logged through ToString under a single shared key; a
+                        // null item is logged as empty.
+                        exceptionExpando.Add("SQL Params", Convert.ToString(item));
                     }
                 }
             }
@@ -458,25 +459,26 @@ namespace Valleza.Data {
                 return isSuccess;
             }
 
-            // An empty array counts as success, but the connection opened above is left open
-            // because this return skips Close.
+            // An empty array counts as success; the connection opened above is closed again.
             if (sqlStrings.Length == 0)
             {
+                Close();
                 return !isSuccess;
             }
 
             IDbCommand dbCmd = dbConn.CreateCommand();
             // All statements share one command and one transaction. An exception from any of them
             // rolls back every statement executed before it.
-            IDbTransaction idbt = dbConn.BeginTransaction(level);
-
-            dbCmd.Transaction = idbt;
+            IDbTransaction idbt = null;
 
             // current is declared outside the loop so the catch block can name the exact statement
-            // that failed.
+            // that failed; past the last one it is the commit that failed.
             int current = 0;
             try
             {
+                idbt = dbConn.BeginTransaction(level);
+                dbCmd.Transaction = idbt;
+
                 for (current = 0; current < sqlStrings.Length; current++)
                 {
                     dbCmd.CommandText = sqlStrings[current];
@@ -489,11 +491,11 @@ namespace Valleza.Data {
             }
             catch (Exception e)
             {
-                idbt.Rollback();
+                if (idbt != null) idbt.Rollback();
 
                 // The published details include the whole array and the isolation level, not just
                 // the failing statement.
-                OnDBAccessError(new DBAccessErrorEventArgs(e, sqlStrings[current], new object[] { sqlStrings, level }));
+                OnDBAccessError(new DBAccessErrorEventArgs(e, current < sqlStrings.Length ? sqlStrings[current] : string.Empty, new object[] { sqlStrings, level }));
                 isSuccess = false;
             }
             finally
