@@ -24,18 +24,17 @@ namespace Valleza.Tests
             };
         }
 
-        [Fact]
-        public void ClassTextHoldsNamespaceFieldsPropertiesEnumAndMethods()
+        /// <summary>The class text of a table in namespace Shop, built from its parts.</summary>
+        private static string ClassText(string name, CodeFieldPropertyInfo[] fields)
         {
-            CodeFieldPropertyInfo[] fields = Fields();
             CodeNameSpace ns = new CodeNameSpace("Shop");
             ns.Import("System.Data", "System");
-            CodeType type = new CodeType("Orders");
+            CodeType type = new CodeType(name);
             CodeMemberField field = new CodeMemberField();
             field.Add(fields);
             CodeMemberProperty property = new CodeMemberProperty();
             property.Add(fields);
-            CodeEnum colEnum = new CodeEnum("Orders", fields) { Indent = 2 };
+            CodeEnum colEnum = new CodeEnum(name, fields) { Indent = 2 };
             CodeMemberMethod method = new CodeMemberMethod();
             method.Add(DatabaseTableType.Base_Table, fields);
             type.AddTypes(colEnum.ToString());
@@ -43,7 +42,13 @@ namespace Valleza.Tests
             type.AddPropertys(property.ToString());
             type.AddMethods(method.ToString());
             ns.AddType(type.ToString());
-            string code = ns.ToString();
+            return ns.ToString();
+        }
+
+        [Fact]
+        public void ClassTextHoldsNamespaceFieldsPropertiesEnumAndMethods()
+        {
+            string code = ClassText("Orders", Fields());
 
             Assert.Contains("using System.Data;", code);
             Assert.Contains("using System;", code);
@@ -81,21 +86,8 @@ namespace Valleza.Tests
                     new CodeFieldPropertyInfo { TableName = table, ColumnName = "created", TypeName = "datetime" },
                     new CodeFieldPropertyInfo { TableName = table, ColumnName = "note", TypeName = "varchar" },
                 };
-                CodeType type = new CodeType("Row");
-                CodeMemberField field = new CodeMemberField();
-                field.Add(fields);
-                CodeMemberProperty property = new CodeMemberProperty();
-                property.Add(fields);
-                CodeMemberMethod method = new CodeMemberMethod();
-                method.Add(DatabaseTableType.Base_Table, fields);
-                type.AddFields(field.ToString());
-                type.AddPropertys(property.ToString());
-                type.AddMethods(method.ToString());
-                CodeNameSpace ns = new CodeNameSpace("Shop");
-                ns.Import("System.Data", "System");
-                ns.AddType(type.ToString());
                 CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", "System.Data.dll", "System.Xml.dll", typeof(DBAccess).Assembly.Location }) { GenerateInMemory = true };
-                CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, ns.ToString());
+                CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, ClassText("Row", fields));
                 Assert.Empty(compiled.Errors);
                 Type row = compiled.CompiledAssembly.GetType("Shop.Row");
                 Func<object[], object> create = values =>
